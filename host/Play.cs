@@ -1,0 +1,131 @@
+// The start: loads the scenes as Unity would, feeds the player's taps and prints what the player sees and hears.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using StandIn;
+using UnityEngine;
+
+public class Play
+{
+	public static readonly string[] Levels = {
+		"Title", "Op", "StageSelect", "st1", "st2", "st3", "st4", "st5", "st6", "st7", "st8", "st9", "st10",
+		"BadEnd", "TrueEnd", "ED", "Archive", "AnotherEnd" };
+	const float Frame = 1f / 30f;
+	const float Stretch = 6f;	// game time run after each line of input
+
+	static string server;
+	readonly TextWriter output;
+	readonly Dictionary<UILabel, string> shown = new Dictionary<UILabel, string>();
+	List<string> box = new List<string>();
+
+	public Play(TextWriter output)
+	{
+		this.output = output;
+		if (server == null) server = GameServer.Start();
+		WWW.ServerOverride = server;
+		Engine.Reset();
+		Engine.Levels = Levels;
+		Engine.ExecutionOrder[typeof(SerifDictionary)] = -100;	// the lines are filled before a stage's Start reads them
+		Engine.SceneBuilder = Build;
+		Engine.Said += Said;
+	}
+
+	static void Build(string scene)
+	{
+		B.Clicks.Clear();
+		B.Submits.Clear();
+		MethodInfo m = typeof(SceneBuilders).GetMethod("Build_" + scene, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
+		if (m != null) m.Invoke(null, null);
+		else Debug.LogError("Level '" + scene + "' couldn't be loaded");
+	}
+
+	void Said(string kind, string text)
+	{
+		if (kind == "ad" || (kind == "log" && !text.StartsWith("Exception"))) return;
+		output.WriteLine(kind + " " + text);
+	}
+
+	public void Start(string scene)
+	{
+		Engine.Load(scene);
+		output.WriteLine("scene " + scene);
+		Run(Stretch);
+	}
+
+	public void Input(string line)
+	{
+		line = line.Trim();
+		if (line.Length == 0 || line.StartsWith("#")) return;
+		output.WriteLine("> " + line);
+		string[] w = line.Split(' ');
+		if (w[0] == "wait") { Run(float.Parse(w[1], CultureInfo.InvariantCulture)); return; }
+		if (w[0] == "swipe") {
+			Engine.Swipe(Find(w[1]), float.Parse(w[2], CultureInfo.InvariantCulture));
+		} else if (w[0] == "type") {
+			UIInput input = Engine.Objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<UIInput>()).FirstOrDefault(i => i != null);
+			if (input == null) { output.WriteLine("no input field"); return; }
+			input.value = line.Substring(5);
+			Action submit;
+			if (B.Submits.TryGetValue(input, out submit)) submit();
+		} else {
+			GameObject target = Find(line);
+			if (target == null) return;
+			Action click;
+			if (B.Clicks.TryGetValue(target, out click) && target.activeInHierarchy
+				&& ((target.collider != null && target.collider.enabled) || (target.collider2D != null && target.collider2D.enabled)))
+				click();
+			Engine.Tap(target);
+		}
+		Run(Stretch);
+	}
+
+	GameObject Find(string name)
+	{
+		GameObject go = Engine.FindAny(name);
+		if (go == null) output.WriteLine("no object " + name);
+		return go;
+	}
+
+	public void Run(float seconds)
+	{
+		for (float t = 0; t < seconds; t += Frame) {
+			Engine.Step(Frame);
+			Watch();
+		}
+	}
+
+	// what changed on screen this frame
+	void Watch()
+	{
+		foreach (GameObject go in Engine.Objects) {
+			UILabel label = go.GetComponent<UILabel>();
+			if (label == null || !go.activeInHierarchy || !label.enabled || string.IsNullOrEmpty(label.text)) continue;
+			string last;
+			if (shown.TryGetValue(label, out last) && last == label.text) continue;
+			shown[label] = label.text;
+			output.WriteLine(Speaker(label) + label.text.Replace("\n", " "));
+		}
+		ItemManager items = Engine.Objects.Select(o => o.GetComponent<ItemManager>()).FirstOrDefault(i => i != null);
+		List<string> now = items != null ? new List<string>(items.items) : new List<string>();
+		foreach (string got in now.Except(box)) output.WriteLine("item got " + got);
+		foreach (string used in box.Except(now)) if (items != null) output.WriteLine("item used " + used);
+		box = now;
+	}
+
+	static string Speaker(UILabel label)
+	{
+		SerifManager serif = Engine.Objects.Select(o => o.GetComponent<SerifManager>()).FirstOrDefault(s => s != null);
+		if (serif == null || serif.wordsText != label) return "label " + label.name + ": ";
+		if (serif.namePlate == null || !serif.namePlate.gameObject.activeInHierarchy) return "";
+		return "[" + serif.namePlate.spriteName.Replace("chara_frame_", "") + "] ";
+	}
+
+	public void End()
+	{
+		foreach (KeyValuePair<string, string> p in PlayerPrefs.All()) output.WriteLine("prefs " + p.Key + "=" + p.Value);
+		Engine.Said -= Said;
+	}
+}

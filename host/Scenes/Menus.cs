@@ -1,0 +1,62 @@
+// The title, the opening and stage select.
+using UnityEngine;
+
+static partial class SceneBuilders
+{
+	static void Camera2D()
+	{
+		GameObject cam = B.Go("Main Camera");
+		cam.tag = "MainCamera";
+		cam.AddComponent<Camera>();
+		B.Add<PlayerAction>("PlayerAction");
+	}
+
+	static void Build_Title()
+	{
+		Camera2D();
+		UIManager ui = B.Add<UIManager>("UIManager");
+		ui.fadeAnime = B.Add<UISprite>("FadeAnime");
+		ui.fadeAnime.gameObject.SetActive(false);
+		B.Tap3D("BtnStart");
+		B.Tap3D("BtnSelect");
+		B.OnClick(B.Tap2D("BtnArchive"), () => ui.SeceneChange(Scenes.ARCHIVE));
+	}
+
+	static void Build_Op()
+	{
+		Camera2D();
+		Opening op = B.Add<Opening>("Opening");
+		op.fadeAnime = B.Add<UISprite>("FadeAnime");
+		op.fadeAnime.gameObject.AddComponent<BoxCollider2D>();
+		op.wordsImage = B.Add<UISprite>("WordsImage");
+		op.bloodShower = B.Add<UISprite>("BloodShower");
+		op.bloodShower.color = new Color(1, 1, 1, 0);
+		op.opText = B.Add<UILabel>("OpText");
+		op.opCursor = B.Add<UISprite>("OpCursor");
+		op.uiDeffece = B.Tap2D("OpTap", null, false);
+		B.OnClick(op.uiDeffece, op.AdbanceOpeningText);
+		op.textData = new[] {
+			"",
+			"目が覚めると、見知らぬ部屋にいた",
+			"ドアには鍵がかかっている",
+			"窓の外は、見覚えのない景色だ",
+			"「たかひろくん、おはよう」",
+			"聞き覚えのある声がした･･･" };
+		op.opText.text = op.textData[1];
+	}
+
+	static void Build_StageSelect()
+	{
+		Camera2D();
+		B.Add<AdManager>("Ad");
+		UIManager ui = B.Add<UIManager>("UIManager");
+		for (int i = 1; i <= 10; i++) {
+			GameObject st = B.Tap3D("st" + i, null, i == 1);
+			B.OnClick(st, () => ui.UIAction2D(st.transform));	// NGUI's button event
+			B.Go("StCover" + i);
+			B.Tk2d("No" + i);
+			B.Tk2d("ClearHart" + i).renderer.enabled = false;
+		}
+		B.Tap3D("btn_home");
+	}
+}
