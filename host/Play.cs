@@ -19,6 +19,7 @@ public class Play
 	static string server;
 	readonly TextWriter output;
 	readonly Dictionary<UILabel, string> shown = new Dictionary<UILabel, string>();
+	readonly Dictionary<string, string> noted = new Dictionary<string, string>();
 	List<string> box = new List<string>();
 
 	public Play(TextWriter output)
@@ -108,11 +109,27 @@ public class Play
 			shown[label] = label.text;
 			output.WriteLine(Speaker(label) + label.text.Replace("\n", " "));
 		}
+		foreach (Kaede kaede in Engine.Objects.Select(o => o.GetComponent<Kaede>()).Where(k => k != null)) {
+			string face = (bool)B.Get(kaede, "isTwink") ? "blinking" : kaede.face.spriteName;
+			Note("face", face, "face " + face);
+			Note("knife", kaede.knife.activeSelf.ToString(), kaede.knife.activeSelf ? "knife shown" : "knife hidden");
+		}
+		if (Camera.main != null) Note("shake", (Camera.main.transform.localPosition.x != 0).ToString(), Camera.main.transform.localPosition.x != 0 ? "shake" : null);
 		ItemManager items = Engine.Objects.Select(o => o.GetComponent<ItemManager>()).FirstOrDefault(i => i != null);
 		List<string> now = items != null ? new List<string>(items.items) : new List<string>();
 		foreach (string got in now.Except(box)) output.WriteLine("item got " + got);
 		foreach (string used in box.Except(now)) if (items != null) output.WriteLine("item used " + used);
 		box = now;
+		if (items != null) Note("selected", items.selectedItemName, "item selected " + items.selectedItemName);
+	}
+
+	// prints line when what it watches changes
+	void Note(string key, string value, string line)
+	{
+		string last;
+		bool seen = noted.TryGetValue(key, out last);
+		noted[key] = value;
+		if (seen && last != value && line != null) output.WriteLine(line);
 	}
 
 	static string Speaker(UILabel label)

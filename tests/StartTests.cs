@@ -1,3 +1,4 @@
+using StandIn;
 using Xunit;
 
 // issue 3: the title, the opening, stage select and stage 1
@@ -34,10 +35,20 @@ public class StartTests
 	}
 
 	[Fact]
+	public void StageMenuOpensAndLeadsHomeOrToStageSelect()
+	{
+		Assert.Contains("scene Title", Game.Play("st1", "BtnMenu\nMenuClose\nBtnMenu\nbtn_home"));
+		Assert.Contains("scene StageSelect", Game.Play("st1", "BtnMenu\nbtn_select"));
+	}
+
+	[Fact]
 	public void StageSelectOpensANextStageOnlyAfterAClear()
 	{
 		Assert.DoesNotContain("scene st2", Game.Play("StageSelect", "st2"));
 		Assert.Contains("scene st2", Game.Play("StageSelect", "st2", "ClearStage1=Clear"));
+		Game.Play("StageSelect", "", "loveItem0=handed");
+		Assert.True(Engine.FindAny("ClearHart1").renderer.enabled);
+		Assert.False(Engine.FindAny("ClearHart2").renderer.enabled);
 	}
 
 	[Fact]
