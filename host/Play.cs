@@ -19,6 +19,7 @@ public class Play
 	static string server;
 	readonly TextWriter output;
 	readonly Dictionary<UILabel, string> shown = new Dictionary<UILabel, string>();
+	readonly HashSet<UIWidget> visible = new HashSet<UIWidget>();
 	List<string> box = new List<string>();
 
 	public Play(TextWriter output)
@@ -37,6 +38,7 @@ public class Play
 	{
 		B.Clicks.Clear();
 		B.Submits.Clear();
+		B.Watched.Clear();
 		MethodInfo m = typeof(SceneBuilders).GetMethod("Build_" + scene, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
 		if (m != null) m.Invoke(null, null);
 		else Debug.LogError("Level '" + scene + "' couldn't be loaded");
@@ -102,11 +104,18 @@ public class Play
 	{
 		foreach (GameObject go in Engine.Objects) {
 			UILabel label = go.GetComponent<UILabel>();
-			if (label == null || !go.activeInHierarchy || !label.enabled || string.IsNullOrEmpty(label.text)) continue;
+			if (label == null) continue;
+			if (!go.activeInHierarchy || !label.enabled || string.IsNullOrEmpty(label.text)) { shown.Remove(label); continue; }
 			string last;
 			if (shown.TryGetValue(label, out last) && last == label.text) continue;
 			shown[label] = label.text;
 			output.WriteLine(Speaker(label) + label.text.Replace("\n", " "));
+		}
+		foreach (UIWidget w in B.Watched) {
+			bool on = w.gameObject.activeInHierarchy && w.enabled && w.alpha > 0;
+			if (on == visible.Contains(w)) continue;
+			if (on) visible.Add(w); else visible.Remove(w);
+			output.WriteLine((on ? "show " : "hide ") + w.name);
 		}
 		ItemManager items = Engine.Objects.Select(o => o.GetComponent<ItemManager>()).FirstOrDefault(i => i != null);
 		List<string> now = items != null ? new List<string>(items.items) : new List<string>();
