@@ -20,6 +20,7 @@ public class Play
 	readonly TextWriter output;
 	readonly Dictionary<UILabel, string> shown = new Dictionary<UILabel, string>();
 	readonly Dictionary<string, string> noted = new Dictionary<string, string>();
+	readonly HashSet<UIWidget> visible = new HashSet<UIWidget>();
 	List<string> box = new List<string>();
 
 	public Play(TextWriter output)
@@ -38,6 +39,7 @@ public class Play
 	{
 		B.Clicks.Clear();
 		B.Submits.Clear();
+		B.Watched.Clear();
 		MethodInfo m = typeof(SceneBuilders).GetMethod("Build_" + scene, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
 		if (m != null) m.Invoke(null, null);
 		else Debug.LogError("Level '" + scene + "' couldn't be loaded");
@@ -103,7 +105,8 @@ public class Play
 	{
 		foreach (GameObject go in Engine.Objects) {
 			UILabel label = go.GetComponent<UILabel>();
-			if (label == null || !go.activeInHierarchy || !label.enabled || string.IsNullOrEmpty(label.text)) continue;
+			if (label == null) continue;
+			if (!go.activeInHierarchy || !label.enabled || string.IsNullOrEmpty(label.text)) { shown.Remove(label); continue; }
 			string last;
 			if (shown.TryGetValue(label, out last) && last == label.text) continue;
 			shown[label] = label.text;
@@ -115,12 +118,18 @@ public class Play
 			Note("knife", kaede.knife.activeSelf.ToString(), kaede.knife.activeSelf ? "knife shown" : "knife hidden");
 		}
 		if (Camera.main != null) Note("shake", (Camera.main.transform.localPosition.x != 0).ToString(), Camera.main.transform.localPosition.x != 0 ? "shake" : null);
+		foreach (UIWidget w in B.Watched) {
+			bool on = w.gameObject.activeInHierarchy && w.enabled && w.alpha > 0;
+			if (on == visible.Contains(w)) continue;
+			if (on) visible.Add(w); else visible.Remove(w);
+			output.WriteLine((on ? "show " : "hide ") + w.name);
+		}
 		ItemManager items = Engine.Objects.Select(o => o.GetComponent<ItemManager>()).FirstOrDefault(i => i != null);
 		List<string> now = items != null ? new List<string>(items.items) : new List<string>();
 		foreach (string got in now.Except(box)) output.WriteLine("item got " + got);
 		foreach (string used in box.Except(now)) if (items != null) output.WriteLine("item used " + used);
 		box = now;
-		if (items != null) Note("selected", items.selectedItemName, "item selected " + items.selectedItemName);
+		if (items != null) Note("selected", items.selectedItemName, items.selectedItemName == "" ? null : "item selected " + items.selectedItemName);
 	}
 
 	// prints line when what it watches changes
