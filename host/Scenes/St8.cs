@@ -1,0 +1,44 @@
+// Stage 8: the towels and the three dirty paintings, the words on them, the number tenkey, the box, the photo; the ring.
+using UnityEngine;
+
+static partial class SceneBuilders
+{
+	static void Build_st8()
+	{
+		Stage s = Stage.Common(8);
+		GameManager_St8 gm = s.gameManager.AddComponent<GameManager_St8>();
+		GameObject upKanade = s.CloseUp("UpKanade", s.bg[0]);
+		gm.kaede = s.Kaede(upKanade);
+		B.Tap3D("Character_Kaede", upKanade);
+		gm.doorShadow = new tk2dSprite[0];
+
+		B.Tap3D("AlphabetTowel", s.bg[3]);
+		gm.bgRing = B.Tap3D("Item0", s.bg[5]);
+		for (int i = 1; i <= 4; i++) B.Tap3D("ItemTowel" + i, s.ItemCloseUp("towel_" + i));
+		B.Tap3D("ItemRing", s.ItemCloseUp("ring"));
+		B.Tap3D("ItemPicture8", s.ItemCloseUp("photo_st8"));
+
+		// the paintings, each under its dirt
+		gm.bgLivingPicture = Painting("UpPicture_Scenery", s.bg[0], "living_picture_ss_0");
+		gm.livingPicture = B.Tk2d("LivingPictureDirt", gm.bgLivingPicture.gameObject);
+		gm.bgToiletPicture = Painting("ToiletPicture", s.bg[4], "toilet_picture_1");
+		gm.toiletPicture = B.Tk2d("ToiletPictureDirt", gm.bgToiletPicture.gameObject);
+		gm.bgBedRoomPicture = Painting("BedRoomPicture", s.bg[6], "bedroom_kaiga_0");
+		gm.bedRoomPicture = B.Tk2d("BedRoomPictureDirt", gm.bgBedRoomPicture.gameObject);
+
+		// living: the number tenkey on the box it opens
+		GameObject tenkey = B.Go("Tenkey", s.gimmic);
+		gm.tenkey = B.Tap3D("Gimmic_Tenkey", s.bg[0]);
+		gm.tenkeyNumber = B.Many(5, i => B.Tk2d("TenkeyBtn" + i, tenkey, "t_0"));
+		gm.tenkeyBtn = B.Many(5, i => gm.tenkeyNumber[i].gameObject.AddComponent<BoxCollider>().gameObject);
+		gm.livingBox = B.Tap3D("Gimmic_LivingBox", s.bg[0], false);
+		B.Tap3D("GetPicture", B.Go("LivingBox", s.gimmic));
+
+		static tk2dSprite Painting(string name, GameObject room, string sprite)
+		{
+			tk2dSprite p = B.Tk2d(name, room, sprite);
+			p.gameObject.AddComponent<BoxCollider>();
+			return p;
+		}
+	}
+}
