@@ -19,7 +19,9 @@ public class Play
 	static string server;
 	readonly TextWriter output;
 	readonly Dictionary<UILabel, string> shown = new Dictionary<UILabel, string>();
+	readonly Dictionary<tk2dSprite, string> sprites = new Dictionary<tk2dSprite, string>();
 	List<string> box = new List<string>();
+	bool loaded;	// a scene was loaded at the end of this frame: nothing of it has started yet
 
 	public Play(TextWriter output)
 	{
@@ -37,6 +39,7 @@ public class Play
 	{
 		B.Clicks.Clear();
 		B.Submits.Clear();
+		B.Watched.Clear();
 		MethodInfo m = typeof(SceneBuilders).GetMethod("Build_" + scene, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
 		if (m != null) m.Invoke(null, null);
 		else Debug.LogError("Level '" + scene + "' couldn't be loaded");
@@ -44,6 +47,7 @@ public class Play
 
 	void Said(string kind, string text)
 	{
+		if (kind == "scene") loaded = true;
 		if (kind == "ad" || (kind == "log" && !text.StartsWith("Exception"))) return;
 		output.WriteLine(kind + " " + text);
 	}
@@ -108,8 +112,18 @@ public class Play
 			shown[label] = label.text;
 			output.WriteLine(Speaker(label) + label.text.Replace("\n", " "));
 		}
+		foreach (tk2dSprite s in B.Watched) {
+			if (s == null || loaded) continue;
+			bool on = s.gameObject.activeInHierarchy && s.renderer.enabled && s.color.a > 0;
+			string state = on ? ("shown " + s.name + " " + s.spriteName).Trim() : "hidden " + s.name;
+			string last;
+			if (sprites.TryGetValue(s, out last) ? last != state : on) output.WriteLine(state);
+			sprites[s] = state;
+		}
 		ItemManager items = Engine.Objects.Select(o => o.GetComponent<ItemManager>()).FirstOrDefault(i => i != null);
 		List<string> now = items != null ? new List<string>(items.items) : new List<string>();
+		if (loaded) box = new List<string>();	// the box is the new scene's
+		loaded = false;
 		foreach (string got in now.Except(box)) output.WriteLine("item got " + got);
 		foreach (string used in box.Except(now)) if (items != null) output.WriteLine("item used " + used);
 		box = now;
