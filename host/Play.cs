@@ -20,8 +20,9 @@ public class Play
 	readonly TextWriter output;
 	readonly Dictionary<UILabel, string> shown = new Dictionary<UILabel, string>();
 	readonly Dictionary<string, string> noted = new Dictionary<string, string>();
-	readonly HashSet<UIWidget> visible = new HashSet<UIWidget>();
+	readonly Dictionary<Component, string> pictures = new Dictionary<Component, string>();
 	List<string> box = new List<string>();
+	bool loaded;	// a scene was loaded at the end of this frame: nothing of it has started yet
 
 	public Play(TextWriter output)
 	{
@@ -47,6 +48,7 @@ public class Play
 
 	void Said(string kind, string text)
 	{
+		if (kind == "scene") loaded = true;
 		if (kind == "ad" || (kind == "log" && !text.StartsWith("Exception"))) return;
 		output.WriteLine(kind + " " + text);
 	}
@@ -118,14 +120,20 @@ public class Play
 			Note("knife", kaede.knife.activeSelf.ToString(), kaede.knife.activeSelf ? "knife shown" : "knife hidden");
 		}
 		if (Camera.main != null) Note("shake", (Camera.main.transform.localPosition.x != 0).ToString(), Camera.main.transform.localPosition.x != 0 ? "shake" : null);
-		foreach (UIWidget w in B.Watched) {
-			bool on = w.gameObject.activeInHierarchy && w.enabled && w.alpha > 0;
-			if (on == visible.Contains(w)) continue;
-			if (on) visible.Add(w); else visible.Remove(w);
-			output.WriteLine((on ? "show " : "hide ") + w.name);
+		foreach (Component c in B.Watched) {
+			if (c == null || loaded) continue;
+			UIWidget w = c as UIWidget;
+			tk2dSprite t = c as tk2dSprite;
+			bool on = c.gameObject.activeInHierarchy && (w != null ? w.enabled && w.alpha > 0 : t.renderer.enabled && t.color.a > 0);
+			string state = on ? ("show " + c.name + " " + (t != null ? t.spriteName : "")).Trim() : "hide " + c.name;
+			string last;
+			if (pictures.TryGetValue(c, out last) ? last != state : on) output.WriteLine(state);
+			pictures[c] = state;
 		}
 		ItemManager items = Engine.Objects.Select(o => o.GetComponent<ItemManager>()).FirstOrDefault(i => i != null);
 		List<string> now = items != null ? new List<string>(items.items) : new List<string>();
+		if (loaded) box = new List<string>();	// the box is the new scene's
+		loaded = false;
 		foreach (string got in now.Except(box)) output.WriteLine("item got " + got);
 		foreach (string used in box.Except(now)) if (items != null) output.WriteLine("item used " + used);
 		box = now;
