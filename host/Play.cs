@@ -25,7 +25,9 @@ public class Play
 	{
 		this.output = output;
 		if (server == null) server = GameServer.Start();
-		WWW.ServerOverride = server;
+		WWW.ServerOverride = Environment.GetEnvironmentVariable("YANDERE_SERVER") ?? server;	// set: another server on this machine
+		GameServer.Cleared.Clear();
+		GameServer.Challenged.Clear();
 		Engine.Reset();
 		Engine.Levels = Levels;
 		Engine.ExecutionOrder[typeof(SerifDictionary)] = -100;	// the lines are filled before a stage's Start reads them
@@ -125,6 +127,8 @@ public class Play
 
 	public void End()
 	{
+		foreach (int n in GameServer.Challenged) output.WriteLine("server challenge stage " + n);
+		foreach (int n in GameServer.Cleared) output.WriteLine("server clear stage " + n);
 		foreach (KeyValuePair<string, string> p in PlayerPrefs.All()) output.WriteLine("prefs " + p.Key + "=" + p.Value);
 		Engine.Said -= Said;
 	}

@@ -24,14 +24,17 @@ public class AdManager : MonoBehaviour {
 	static void Ad([CallerMemberName] string method = null) => Engine.Say("ad", method);
 }
 
+// the hint web page: loaded for the stage, then shown and hidden (what the player sees)
 public class AdWebViewMenu : MonoBehaviour {
-	public void HintShow(int stage) => Engine.Say("ad", "HintShow " + stage);
-	public void SetVisibilityOn() => Engine.Say("ad", "SetVisibilityOn");
-	public void SetVisibilityOff() => Engine.Say("ad", "SetVisibilityOff");
+	int stage;
+	public void HintShow(int stage) { this.stage = stage; Engine.Say("ad", "HintShow " + stage); }
+	public void SetVisibilityOn() => Engine.Say("shown", "hint page of stage " + stage);
+	public void SetVisibilityOff() => Engine.Say("hidden", "hint page");
 }
 
 public static class SocialConnector {
-	public static void Share(string text, string url, string textureUrl) => Engine.Say("share", string.IsNullOrEmpty(url) ? text : text + " " + url);
+	public static void Share(string text, string url, string textureUrl) => Engine.Say("share", (string.IsNullOrEmpty(url) ? text : text + " " + url)
+		+ (string.IsNullOrEmpty(textureUrl) ? "" : " picture " + System.IO.Path.GetFileName(textureUrl)));
 }
 
 // a namespace with no type does not reach other assemblies: one internal class keeps `using MiniJSON;` valid

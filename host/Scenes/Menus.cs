@@ -20,6 +20,7 @@ static partial class SceneBuilders
 		B.Tap3D("BtnStart");
 		B.Tap3D("BtnSelect");
 		B.OnClick(B.Tap2D("BtnArchive"), () => ui.SeceneChange(Scenes.ARCHIVE));
+		Extras.Title();	// the sound manager and the share buttons (host/Scenes/Extras.cs)
 	}
 
 	static void Build_Op()

@@ -153,6 +153,9 @@ class Stage
 		um.tvLight = new tk2dSprite[0];
 		um.tvIcon = new tk2dSprite[0];
 		um.iconURL = new string[0];
+
+		// ---- the menu's extras, the toolbars and the banner (issue 7): host/Scenes/Extras.cs ----
+		Extras.StageMenu(s);
 		return s;
 	}
 
