@@ -21,6 +21,7 @@ public class Play
 	readonly Dictionary<UILabel, string> shown = new Dictionary<UILabel, string>();
 	readonly Dictionary<string, string> noted = new Dictionary<string, string>();
 	readonly Dictionary<Component, string> pictures = new Dictionary<Component, string>();
+	readonly Dictionary<Transform, string> bars = new Dictionary<Transform, string>();
 	List<string> box = new List<string>();
 	bool loaded;	// a scene was loaded at the end of this frame: nothing of it has started yet
 
@@ -43,6 +44,7 @@ public class Play
 		B.Clicks.Clear();
 		B.Submits.Clear();
 		B.Watched.Clear();
+		B.Bars.Clear();
 		MethodInfo m = typeof(SceneBuilders).GetMethod("Build_" + scene, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
 		if (m != null) m.Invoke(null, null);
 		else Debug.LogError("Level '" + scene + "' couldn't be loaded");
@@ -107,6 +109,17 @@ public class Play
 	// what changed on screen this frame
 	void Watch()
 	{
+		foreach (Component c in B.Watched) {
+			if (c == null || loaded) continue;
+			UIWidget w = c as UIWidget;
+			tk2dSprite t = c as tk2dSprite;
+			bool on = c.gameObject.activeInHierarchy && (w != null ? w.enabled && w.alpha > 0 : t == null || (t.renderer.enabled && t.color.a > 0));
+			string sprite = t != null ? t.spriteName : c is UISprite ? ((UISprite)c).spriteName : "";
+			string state = on ? ("shown " + c.name + " " + sprite).Trim() : "hidden " + c.name;
+			string last;
+			if (pictures.TryGetValue(c, out last) ? last != state : on) output.WriteLine(state);
+			pictures[c] = state;
+		}
 		foreach (GameObject go in Engine.Objects) {
 			UILabel label = go.GetComponent<UILabel>();
 			if (label == null) continue;
@@ -122,15 +135,11 @@ public class Play
 			Note("knife", kaede.knife.activeSelf.ToString(), kaede.knife.activeSelf ? "knife shown" : "knife hidden");
 		}
 		if (Camera.main != null) Note("shake", (Camera.main.transform.localPosition.x != 0).ToString(), Camera.main.transform.localPosition.x != 0 ? "shake" : null);
-		foreach (Component c in B.Watched) {
-			if (c == null || loaded) continue;
-			UIWidget w = c as UIWidget;
-			tk2dSprite t = c as tk2dSprite;
-			bool on = c.gameObject.activeInHierarchy && (w != null ? w.enabled && w.alpha > 0 : t.renderer.enabled && t.color.a > 0);
-			string state = on ? ("show " + c.name + " " + (t != null ? t.spriteName : "")).Trim() : "hide " + c.name;
-			string last;
-			if (pictures.TryGetValue(c, out last) ? last != state : on) output.WriteLine(state);
-			pictures[c] = state;
+		foreach (Transform bar in B.Bars) {
+			string at = string.Format(CultureInfo.InvariantCulture, "{0} {1}", bar.localPosition.x, bar.localPosition.y), was;
+			bars.TryGetValue(bar, out was);
+			bars[bar] = at;
+			if (at == was) Note(bar.name, at, "moved " + bar.name + " " + at);	// come to rest
 		}
 		ItemManager items = Engine.Objects.Select(o => o.GetComponent<ItemManager>()).FirstOrDefault(i => i != null);
 		List<string> now = items != null ? new List<string>(items.items) : new List<string>();

@@ -21,7 +21,7 @@ public class Stage10Tests
 		Assert.Contains("> UpDoorChain\nitem used chaincutter", o);
 		Assert.Contains("> EscapeRoom\nscene BadEnd", o);
 		Assert.Contains("> OverAllTextBtn\nlabel Text: 僕が気づいたときには", o);
-		Assert.Contains("> OverAllTextBtn\nshow BadEndLogo\nshow BadEndPicture", o);
+		Assert.Contains("> OverAllTextBtn\nshown BadEndLogo\nshown BadEndPicture", o);
 		Assert.Contains("> TweetBtn\nsound moveBtn\nurl https://twitter.com/intent/tweet?", o);
 		Assert.Contains("> LineBtn\nsound moveBtn\nurl http://line.me/R/msg/text/?", o);
 		Assert.Contains("> TitleBtn\nscene Title", o);
@@ -43,8 +43,8 @@ public class Stage10Tests
 		Assert.Contains("anim Kanade TrueEndAnime", o);
 		Assert.Contains("scene TrueEnd", o);
 		Assert.Contains("label Text: 明るく元気になった彼女は", o);
-		Assert.Contains("show KanadePicture", o);
-		Assert.Contains("show StaffRoll", o);
+		Assert.Contains("shown KanadePicture", o);
+		Assert.Contains("shown StaffRoll", o);
 		Assert.Contains("url https://twitter.com/intent/tweet?", o);
 		Assert.Contains("url http://line.me/R/msg/text/?", o);
 		Assert.Contains("url mailto:", o);
@@ -67,10 +67,10 @@ public class Stage10Tests
 	public void ArchivePagesShowWhenReleasedAndAreMarkedRead()
 	{
 		string o = Game.Play("Archive", Game.Data("archive"), Enumerable.Range(0, 8).Select(i => "archiveState" + i + "=released").ToArray());
-		Assert.Contains("> ArchiveSerif0\nlabel ArchiveText: 戸棚を整理していたら", o);
-		Assert.Contains("> ArchiveTextFrame\nhide ArchiveTextFrame", o);
-		Assert.Matches(@"> ArchiveSerif7\n.*\nshow ArchiveTextFrame\nshow ArchiveHint", o);
-		Assert.Single(Regex.Matches(o, "show ArchiveHint"));
+		Assert.Contains("> ArchiveSerif0\nshown ArchiveTextFrame\nlabel ArchiveText: 戸棚を整理していたら", o);
+		Assert.Contains("> ArchiveTextFrame\nhidden ArchiveTextFrame", o);
+		Assert.Matches(@"> ArchiveSerif7\nshown ArchiveTextFrame\n.*\nshown ArchiveHint", o);
+		Assert.Single(Regex.Matches(o, "shown ArchiveHint"));
 		for (int i = 0; i < 8; i++) Assert.Contains("prefs archiveRead" + i + "=read", o);
 
 		string locked = Game.Play("Archive", "ArchiveSerif0");

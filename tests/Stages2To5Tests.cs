@@ -46,9 +46,9 @@ public class Stages2To5Tests
 	public void Stage4BubblesShowTheColoursAndTheBoxOpens()
 	{
 		string o = Clear(4);
-		Assert.Contains("show PoolWater\n> BtnRight\nsound move_se\n> BgKitchinWater\n[takahiro] 輪っかに出来る物はなかったかな", o);
+		Assert.Contains("shown PoolWater\n> BtnRight\nsound move_se\n> BgKitchinWater\n[takahiro] 輪っかに出来る物はなかったかな", o);
 		Assert.Contains("item used senzai", o);
-		Assert.Contains("hide BubbleBlue\nhide BubbleYellow\nhide BubbleGreen\nhide BubbleRed", o);
+		Assert.Contains("hidden BubbleBlue\nhidden BubbleYellow\nhidden BubbleGreen\nhidden BubbleRed", o);
 		Assert.Contains("sound open_box_se", o);
 		Assert.Contains("item used pen", o);
 		Assert.Contains("item used photo_st4", o);
@@ -61,19 +61,19 @@ public class Stages2To5Tests
 	public void Stage5PhotoCleanedOrHandedDirty()
 	{
 		string o = Clear(5);
-		Assert.Contains("show MirrorMark0", o);
+		Assert.Contains("shown MirrorMark0", o);
 		Assert.Contains("> TenkeyOk\n[takahiro] 開いたみたいだ", o);
 		Assert.Contains("sound towel_se", o);
 		Assert.Contains("item used photo_st5_2", o);
 		Assert.Contains("prefs loveItem4=handed", o);
-		Assert.Contains("show JointPicture photo_st5_2", o);
+		Assert.Contains("shown JointPicture photo_st5_2", o);
 		Assert.Contains("prefs archiveState3=released", o);
 
 		string dirty = Game.Data("st5").Split("# the photo cleaned")[0]
 			+ "BtnClose2\nBtnClose\nBtnLeft\nGimmic_UpKanade\nUseItem1\nCharacter_Kaede\nWordsAdbance\nWordsClose\nCloseBigBannerBtn\nClearBtn";
 		o = Game.Play("st5", dirty);
 		Assert.Contains("item used photo_st5\n", o);
-		Assert.Contains("show JointPicture photo_st5\n", o);
+		Assert.Contains("shown JointPicture photo_st5\n", o);
 		Assert.Contains("prefs ClearStage5=Clear", o);
 		Assert.DoesNotContain("loveItem4", o);
 	}
@@ -90,6 +90,6 @@ public class Stages2To5Tests
 
 		o = Game.Play("st5", "BtnRight\nGimmic_Tenkey\nTenkeyBtn0\nTenkeyOk\nBtnClose\nGimmic_KitchinShelf");
 		Assert.DoesNotContain("開いたみたいだ", o);
-		Assert.Contains("> Gimmic_KitchinShelf\nprefs", o);	// the shelf stays shut
+		Assert.Matches(@"> Gimmic_KitchinShelf\n(server .*\n)*prefs", o);	// the shelf stays shut
 	}
 }

@@ -25,7 +25,7 @@ static partial class SceneBuilders
 		B.OnClick(B.Tap2D("BtnReport", ed.reviewPopUp), () => ed.SendMessage("GoReport"));
 		B.OnClick(B.Tap2D("BtnLine", ed.reviewPopUp), () => ed.StartCoroutine("Line"));
 		B.OnClick(B.Tap2D("BtnReviewClose", ed.reviewPopUp), () => ed.SendMessage("ReviewClose"));
-		Seen.Watch(new Component[] { ed.endingSprite, ed.fin, ed.reviewPopUp.transform });
+		B.Watched.AddRange(new Component[] { ed.endingSprite, ed.fin, ed.reviewPopUp.transform });
 	}
 
 	static void Build_AnotherEnd()
@@ -44,6 +44,6 @@ static partial class SceneBuilders
 		logo.color = alice.color = new Color(1, 1, 1, 0);
 		B.Add<UILabel>("WordsText", B.Go("Words"));
 		B.Add<UILabel>("AnnouncementText").enabled = false;
-		Seen.Watch(new Component[] { logo, alice, home });
+		B.Watched.AddRange(new Component[] { logo, alice, home });
 	}
 }

@@ -70,6 +70,7 @@ static class Extras
 		banner.point = BannerAnchor.Point.TopCenter;
 		banner.main_camera = GameObject.Find("Main Camera").camera;
 		banner.ui_camera = B.Add<Camera>("UI Camera");
-		Seen.Watch(new Component[] { um.tvLight[0], um.tvLight[1], um.tvIcon[0], um.tvIcon[1], um.askWindow.transform }, itemBox);
+		B.Watched.AddRange(new Component[] { um.tvLight[0], um.tvLight[1], um.tvIcon[0], um.tvIcon[1], um.askWindow.transform });
+		B.Bars.Add(itemBox);
 	}
 }
