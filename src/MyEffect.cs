@@ -9,34 +9,28 @@ public static class MyEffect {
 
 	// ===== 今のアルファから _alpha(0～255) へ _time 秒で =====
 	public static IEnumerator AlphaFade(UIWidget _widget, float _time, float _alpha, System.Action _cb = null){
-		if(_widget == null) yield break;
-		float from = _widget.color.a;
-		float to = Mathf.Clamp01(_alpha / 255f);
-		float aTime = 0;
-		while(aTime < _time){
-			aTime += Time.deltaTime;
-			if(_widget == null) yield break;
-			SetAlpha(_widget, Mathf.Lerp(from, to, aTime / _time));
-			yield return null;
-		}
-		if(_widget == null) yield break;
-		SetAlpha(_widget, to);
-		if(_cb != null) _cb();
+		return Fade(_widget, () => _widget.color, c => _widget.color = c, _time, _alpha, _cb);
 	}
 
 	public static IEnumerator AlphaFade(tk2dSprite _sprite, float _time, float _alpha, System.Action _cb = null){
-		if(_sprite == null) yield break;
-		float from = _sprite.color.a;
+		return Fade(_sprite, () => _sprite.color, c => _sprite.color = c, _time, _alpha, _cb);
+	}
+
+	static IEnumerator Fade(Object _target, System.Func<Color> _get, System.Action<Color> _set, float _time, float _alpha, System.Action _cb){
+		if(_target == null) yield break;
+		float from = _get().a;
 		float to = Mathf.Clamp01(_alpha / 255f);
 		float aTime = 0;
 		while(aTime < _time){
 			aTime += Time.deltaTime;
-			if(_sprite == null) yield break;
-			SetAlpha(_sprite, Mathf.Lerp(from, to, aTime / _time));
+			if(_target == null) yield break;
+			Color c = _get();
+			_set(new Color(c.r, c.g, c.b, Mathf.Lerp(from, to, aTime / _time)));
 			yield return null;
 		}
-		if(_sprite == null) yield break;
-		SetAlpha(_sprite, to);
+		if(_target == null) yield break;
+		Color last = _get();
+		_set(new Color(last.r, last.g, last.b, to));
 		if(_cb != null) _cb();
 	}
 
@@ -60,56 +54,30 @@ public static class MyEffect {
 
 	// ===== UIManager の同名メソッドと同じ =====
 	public static IEnumerator GoAlpha255(UISprite sprite, float sec, System.Action cb){
-		float aTime = 0;
-		while(aTime < sec){
-			aTime += Time.deltaTime / 2f;
-			sprite.color = new Color(sprite.color.r, sprite.color.g, sprite.color.b, (aTime / sec));
-			yield return 0;
-		}
-		if(cb != null) cb();
-		yield return 0;
+		return GoAlpha(() => sprite.color, c => sprite.color = c, sec, true, cb);
 	}
 
 	public static IEnumerator GoAlpha0(UISprite sprite, float sec, System.Action cb){
-		float aTime = 0;
-		while(aTime < sec){
-			aTime += Time.deltaTime / 2f;
-			sprite.color = new Color(sprite.color.r, sprite.color.g, sprite.color.b, (sec - aTime));
-			yield return 0;
-		}
-		if(cb != null) cb();
-		yield return 0;
+		return GoAlpha(() => sprite.color, c => sprite.color = c, sec, false, cb);
 	}
 
 	public static IEnumerator GoAlpha_tk2d_255(tk2dSprite sprite, float sec, System.Action cb){
-		float aTime = 0;
-		while(aTime < sec){
-			aTime += Time.deltaTime / 2f;
-			sprite.color = new Color(sprite.color.r, sprite.color.g, sprite.color.b, (aTime / sec));
-			yield return 0;
-		}
-		if(cb != null) cb();
-		yield return 0;
+		return GoAlpha(() => sprite.color, c => sprite.color = c, sec, true, cb);
 	}
 
 	public static IEnumerator GoAlpha_tk2d_0(tk2dSprite sprite, float sec, System.Action cb){
+		return GoAlpha(() => sprite.color, c => sprite.color = c, sec, false, cb);
+	}
+
+	static IEnumerator GoAlpha(System.Func<Color> get, System.Action<Color> set, float sec, bool up, System.Action cb){
 		float aTime = 0;
 		while(aTime < sec){
 			aTime += Time.deltaTime / 2f;
-			sprite.color = new Color(sprite.color.r, sprite.color.g, sprite.color.b, (sec - aTime));
+			Color c = get();
+			set(new Color(c.r, c.g, c.b, up ? (aTime / sec) : (sec - aTime)));
 			yield return 0;
 		}
 		if(cb != null) cb();
 		yield return 0;
-	}
-
-	static void SetAlpha(UIWidget _widget, float _a){
-		Color c = _widget.color;
-		_widget.color = new Color(c.r, c.g, c.b, _a);
-	}
-
-	static void SetAlpha(tk2dSprite _sprite, float _a){
-		Color c = _sprite.color;
-		_sprite.color = new Color(c.r, c.g, c.b, _a);
 	}
 }

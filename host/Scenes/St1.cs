@@ -7,9 +7,8 @@ static partial class SceneBuilders
 	{
 		Stage s = Stage.Common(1);
 		GameManager_St1 gm = s.gameManager.AddComponent<GameManager_St1>();
-		GameObject upKanade = s.CloseUp("UpKanade", s.bg[0]);
-		gm.kaede = s.Kaede(upKanade);
-		gm.kaedeCollider = B.Tap3D("Character_Kaede", upKanade);
+		gm.kaede = s.KaedeUp();
+		gm.kaedeCollider = s.kaedeCollider;
 		gm.doorShadow = B.Many(2, i => B.Tk2d("DoorShadow" + i, s.bg[0]));
 		B.Tap3D("HiddenStorageCover", s.bg[0]);
 		gm.bgShelfNub = B.Tap3D("GetShelfNub", s.bg[2]);

@@ -3,14 +3,6 @@ using UnityEngine;
 
 static partial class SceneBuilders
 {
-	// Kaede's close-up in the living room with her hit box
-	static Kaede KaedeUp(Stage s)
-	{
-		GameObject up = s.CloseUp("UpKanade", s.bg[0]);
-		B.Tap3D("Character_Kaede", up);
-		return s.Kaede(up);
-	}
-
 	// a tenkey: its opener "Gimmic_Tenkey" in the room, its buttons in the close-up
 	static GameObject Tenkey(Stage s, GameObject room, int keys, out GameObject[] btns, out tk2dSprite[] faces, string sprite)
 	{
@@ -25,7 +17,7 @@ static partial class SceneBuilders
 	{
 		Stage s = Stage.Common(2);
 		GameManager_St2 gm = s.gameManager.AddComponent<GameManager_St2>();
-		gm.kaede = KaedeUp(s);
+		gm.kaede = s.KaedeUp();
 		gm.tenkey = Tenkey(s, s.bg[2], 4, out gm.tenkeyBtn, out _, "");
 		gm.tenkeyArrow = B.Many(4, i => B.Go("TenkeyArrow" + i, gm.tenkeyBtn[i]));
 		gm.hideStorageCover = B.Tap3D("HiddenStorageCover", s.bg[2], false);
@@ -48,7 +40,7 @@ static partial class SceneBuilders
 	{
 		Stage s = Stage.Common(3);
 		GameManager_St3 gm = s.gameManager.AddComponent<GameManager_St3>();
-		gm.kaede = KaedeUp(s);
+		gm.kaede = s.KaedeUp();
 		gm.tenkey = Tenkey(s, s.bg[5], 6, out gm.tenkeyBtn, out gm.tenkeyAlphabet, "tenkey_c");
 		B.Tap3D("OutletPattern", s.bg[5]);
 		B.Tap3D("ElectOutletSwtch", s.bg[5]);
@@ -64,7 +56,7 @@ static partial class SceneBuilders
 	{
 		Stage s = Stage.Common(4);
 		GameManager_St4 gm = s.gameManager.AddComponent<GameManager_St4>();
-		gm.kaede = KaedeUp(s);
+		gm.kaede = s.KaedeUp();
 		gm.tenkey = Tenkey(s, s.bg[5], 4, out gm.tenkeyBtn, out gm.tenkeyAlphabet, "tenkey_bule");
 		gm.oneRoomBox = B.Tap3D("Gimmic_OneRoomBox", s.bg[5], false);
 		GameObject box = B.Go("OneRoomBox", s.gimmic);
@@ -90,7 +82,7 @@ static partial class SceneBuilders
 	{
 		Stage s = Stage.Common(5);
 		GameManager_St5 gm = s.gameManager.AddComponent<GameManager_St5>();
-		gm.kaede = KaedeUp(s);
+		gm.kaede = s.KaedeUp();
 		gm.tenkey = Tenkey(s, s.bg[2], 2, out gm.tenkeyBtn, out gm.tenkeyNumber, "t_0");
 		gm.tenkeyOKBtn = B.Tk2d("TenkeyOk", gm.tenkeyBtn[0].transform.parent.gameObject);
 		gm.tenkeyOKBtn.gameObject.AddComponent<BoxCollider>();

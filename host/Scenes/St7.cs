@@ -7,9 +7,7 @@ static partial class SceneBuilders
 	{
 		Stage s = Stage.Common(7);
 		GameManager_St7 gm = s.gameManager.AddComponent<GameManager_St7>();
-		GameObject upKanade = s.CloseUp("UpKanade", s.bg[0]);
-		gm.kaede = s.Kaede(upKanade);
-		B.Tap3D("Character_Kaede", upKanade);
+		gm.kaede = s.KaedeUp();
 		gm.doorShadow = new tk2dSprite[0];
 		gm.informaitonLight2 = B.Tk2d("InformationLight2");
 

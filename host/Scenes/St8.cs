@@ -7,9 +7,7 @@ static partial class SceneBuilders
 	{
 		Stage s = Stage.Common(8);
 		GameManager_St8 gm = s.gameManager.AddComponent<GameManager_St8>();
-		GameObject upKanade = s.CloseUp("UpKanade", s.bg[0]);
-		gm.kaede = s.Kaede(upKanade);
-		B.Tap3D("Character_Kaede", upKanade);
+		gm.kaede = s.KaedeUp();
 		gm.doorShadow = new tk2dSprite[0];
 
 		B.Tap3D("AlphabetTowel", s.bg[3]);

@@ -7,9 +7,7 @@ static partial class SceneBuilders
 	{
 		Stage s = Stage.Common(9);
 		GameManager_St9 gm = s.gameManager.AddComponent<GameManager_St9>();
-		GameObject upKanade = s.CloseUp("UpKanade", s.bg[0]);
-		gm.kaede = s.Kaede(upKanade);
-		B.Tap3D("Character_Kaede", upKanade);
+		gm.kaede = s.KaedeUp();
 		gm.doorShadow = new tk2dSprite[0];
 		gm.judgeRange = 100;
 

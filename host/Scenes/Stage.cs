@@ -5,7 +5,7 @@ class Stage
 {
 	public static readonly string[] ArchiveAnswers = { "7月21日", "4月1日", "5月", "7月4日", "りんご", "くまのぬいぐるみ", "11月15日", "12月19日" };
 
-	public GameObject gameManager, gimmic, gimmicItem, menu, words;
+	public GameObject gameManager, gimmic, gimmicItem, menu, words, kaedeCollider;
 	public GameObject[] bg = new GameObject[7];
 	public BtnManager btnManager;
 	public UIManager uiManager;
@@ -170,6 +170,14 @@ class Stage
 	public GameObject ItemCloseUp(string item)
 	{
 		return B.Go("Item_" + item, gimmicItem);
+	}
+
+	// Kaede's close-up in the living room, with her hit box "Character_Kaede"
+	public Kaede KaedeUp()
+	{
+		GameObject up = CloseUp("UpKanade", bg[0]);
+		kaedeCollider = B.Tap3D("Character_Kaede", up);
+		return Kaede(up);
 	}
 
 	public Kaede Kaede(GameObject parent)
