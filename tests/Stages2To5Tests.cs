@@ -62,6 +62,7 @@ public class Stages2To5Tests
 	{
 		string o = Clear(5);
 		Assert.Contains("shown MirrorMark0", o);
+		Assert.Contains("> MirrorSerif\n[takahiro] 何か浮かび上がってきた", o);
 		Assert.Contains("> TenkeyOk\n[takahiro] 開いたみたいだ", o);
 		Assert.Contains("sound towel_se", o);
 		Assert.Contains("item used photo_st5_2", o);

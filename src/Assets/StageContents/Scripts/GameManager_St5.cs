@@ -212,7 +212,7 @@ public class GameManager_St5 : MonoBehaviour {
     }
     else if( hn == "MirrorSerif" )
     {
-      serifManager.EnableUpSerif( "鏡だ\n後ろの壁が写っているみたい", "takahiro" );
+      MirrorSerif();
     }
   }
 
