@@ -150,12 +150,7 @@ class Stage
 		B.Set(um, "maxWaitTime", 2f);
 		um.fadeInSpeed = 0.5f;
 		um.fadeOutSpeed = 0.5f;
-		um.tvLight = new tk2dSprite[0];
-		um.tvIcon = new tk2dSprite[0];
-		um.iconURL = new string[0];
-
-		// ---- the menu's extras, the toolbars and the banner (issue 7): host/Scenes/Extras.cs ----
-		Extras.StageMenu(s);
+		Extras.StageMenu(s);	// the TV, share/report/review, the toolbars and the banner
 		return s;
 	}
 
