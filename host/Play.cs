@@ -120,7 +120,12 @@ public class Play
 			if (pictures.TryGetValue(c, out last) ? last != state : on) output.WriteLine(state);
 			pictures[c] = state;
 		}
+		List<Kaede> kaedes = new List<Kaede>();
+		ItemManager items = null;
 		foreach (GameObject go in Engine.Objects) {
+			Kaede kaede = go.GetComponent<Kaede>();
+			if (kaede != null) kaedes.Add(kaede);
+			if (items == null) items = go.GetComponent<ItemManager>();
 			UILabel label = go.GetComponent<UILabel>();
 			if (label == null) continue;
 			if (!go.activeInHierarchy || !label.enabled || string.IsNullOrEmpty(label.text)) { shown.Remove(label); continue; }
@@ -129,7 +134,7 @@ public class Play
 			shown[label] = label.text;
 			output.WriteLine(Speaker(label) + label.text.Replace("\n", " "));
 		}
-		foreach (Kaede kaede in Engine.Objects.Select(o => o.GetComponent<Kaede>()).Where(k => k != null)) {
+		foreach (Kaede kaede in kaedes) {
 			string face = (bool)B.Get(kaede, "isTwink") ? "blinking" : kaede.face.spriteName;
 			Note("face", face, "face " + face);
 			Note("knife", kaede.knife.activeSelf.ToString(), kaede.knife.activeSelf ? "knife shown" : "knife hidden");
@@ -141,7 +146,6 @@ public class Play
 			bars[bar] = at;
 			if (at == was) Note(bar.name, at, "moved " + bar.name + " " + at);	// come to rest
 		}
-		ItemManager items = Engine.Objects.Select(o => o.GetComponent<ItemManager>()).FirstOrDefault(i => i != null);
 		List<string> now = items != null ? new List<string>(items.items) : new List<string>();
 		if (loaded) box = new List<string>();	// the box is the new scene's
 		loaded = false;

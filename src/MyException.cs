@@ -82,27 +82,27 @@ public static class MyException {
 
 	// ===== ボタンの有効/無効 (BtnManager.OneTimeColliderOff と同じ色) =====
 	public static void Vaild(tk2dSprite _sprite){
-		Color c = _sprite.color;
-		_sprite.color = new Color(1f, 1f, 1f, c.a);
+		_sprite.color = Grey(_sprite.color, 1f);
 		SetCollider(_sprite.gameObject, true);
 	}
 
 	public static void Vaild(UIWidget _widget){
-		Color c = _widget.color;
-		_widget.color = new Color(1f, 1f, 1f, c.a);
+		_widget.color = Grey(_widget.color, 1f);
 		SetCollider(_widget.gameObject, true);
 	}
 
 	public static void Invaild(tk2dSprite _sprite){
-		Color c = _sprite.color;
-		_sprite.color = new Color(0.5f, 0.5f, 0.5f, c.a);
+		_sprite.color = Grey(_sprite.color, 0.5f);
 		SetCollider(_sprite.gameObject, false);
 	}
 
 	public static void Invaild(UIWidget _widget){
-		Color c = _widget.color;
-		_widget.color = new Color(0.5f, 0.5f, 0.5f, c.a);
+		_widget.color = Grey(_widget.color, 0.5f);
 		SetCollider(_widget.gameObject, false);
+	}
+
+	static Color Grey(Color _c, float _v){
+		return new Color(_v, _v, _v, _c.a);
 	}
 
 	// ===== 透明にする (Renderer はそのまま) =====
