@@ -72,7 +72,9 @@ public class Play
 		string[] w = line.Split(' ');
 		if (w[0] == "wait") { Run(float.Parse(w[1], CultureInfo.InvariantCulture)); return; }
 		if (w[0] == "swipe") {
-			Engine.Swipe(Find(w[1]), float.Parse(w[2], CultureInfo.InvariantCulture));
+			GameObject target = Find(w[1]);
+			if (target == null) return;
+			Engine.Swipe(Aim(target), float.Parse(w[2], CultureInfo.InvariantCulture));
 		} else if (w[0] == "type") {
 			UIInput input = Engine.Objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<UIInput>()).FirstOrDefault(i => i != null);
 			if (input == null) { output.WriteLine("no input field"); return; }
@@ -82,11 +84,10 @@ public class Play
 		} else {
 			GameObject target = Find(line);
 			if (target == null) return;
+			Vector3 at = Aim(target);
 			Action click;
-			if (B.Clicks.TryGetValue(target, out click) && target.activeInHierarchy
-				&& ((target.collider != null && target.collider.enabled) || (target.collider2D != null && target.collider2D.enabled)))
-				click();
-			Engine.Tap(target);
+			if (B.Clicks.TryGetValue(target, out click) && Hits(at).Contains(target)) click();	// NGUI's own raycast
+			Engine.Tap(at);
 		}
 		Run(Stretch);
 	}
@@ -96,6 +97,24 @@ public class Play
 		GameObject go = Engine.FindAny(name);
 		if (go == null) output.WriteLine("no object " + name);
 		return go;
+	}
+
+	// the target's place on the screen; says what a tap there reaches instead, when it is not the target
+	Vector3 Aim(GameObject target)
+	{
+		Vector3 at = Camera.main != null ? Camera.main.WorldToScreenPoint(target.transform.position) : target.transform.position;
+		GameObject[] hits = Hits(at);
+		if (!hits.Contains(target)) output.WriteLine("missed " + target.name + ": " + (hits.Length == 0 ? "nothing there" : "hit " + string.Join(", ", hits.Select(h => h.name))));
+		return at;
+	}
+
+	// what Unity's raycasts reach at a place on the screen: a 3D collider, a 2D one
+	static GameObject[] Hits(Vector3 at)
+	{
+		RaycastHit hit;
+		Collider2D hit2D = Physics2D.OverlapPoint(at);
+		Ray ray = Camera.main != null ? Camera.main.ScreenPointToRay(at) : new Ray(at, Vector3.forward);
+		return new[] { Physics.Raycast(ray, out hit) ? hit.collider.gameObject : null, hit2D != null ? hit2D.gameObject : null }.Where(h => h != null).ToArray();
 	}
 
 	public void Run(float seconds)

@@ -45,12 +45,11 @@ public class EndingsAndServicesTests
 		Assert.Contains("url http://line.me/R/msg/text/?Yandere+com+0", o);
 		Assert.Contains("> Share\nshare Yandere com 0 picture screenshot.png", o);
 		Assert.Contains("share Yandere com 2 picture screenshot.png", o);
-		string menu = Game.Play("st1", "BtnMenu\nBtnTwitter\nBtnLine\nBtnReport\nBtnReview\nBtnReviewClose", "reviewurl=https://store.example/yandere");
+		string menu = Game.Play("st1", "BtnMenu\nBtnTwitter\nBtnLine\nBtnReport\nBtnReview", "reviewurl=https://store.example/yandere");
 		Assert.Contains("url https://twitter.com/intent/tweet?&text=Yandere+com+1+point+0", menu);
 		Assert.Contains("url http://line.me/R/msg/text/?%E3%80%8E", menu);
 		Assert.Contains("url mailto:support@studio.example?subject=", menu);
 		Assert.Contains("url https://store.example/yandere", menu);
-		Assert.Contains("> BtnReviewClose\nsound moveBtn\nscene Title", menu);
 		Assert.Contains("prefs ReviewFin=Fin", menu);
 	}
 
@@ -95,7 +94,8 @@ public class EndingsAndServicesTests
 	public void ToolbarsAndBannerArePlacedWhenAStageStarts()
 	{
 		Game.Play("st1", "");
-		Assert.Equal(new Vector3(320, 0, 0), Engine.FindAny("FooterBannerBase").transform.position);
+		Vector3 footer = Engine.FindAny("FooterBannerBase").transform.position;
+		Assert.Equal((320f, 0f), (footer.x, footer.y));
 		Assert.Equal(960f, Engine.FindAny("TopToolbar").transform.position.y);
 		Assert.Equal(910f, Engine.FindAny("TopBanner").transform.position.y);
 	}

@@ -13,7 +13,7 @@ public class Stage10Tests
 	public void BadEndFromStage10ToTheBadEndButtons()
 	{
 		string o = Game.Play("st10", Game.Data("st10"));
-		Assert.Contains("> BtnRight\n> Character_Kaede\n[kaede]", o);	// no arrows during the talk
+		Assert.Contains("> BtnRight\nmissed BtnRight: nothing there\n> Character_Kaede\n[kaede]", o);	// no arrows during the talk
 		Assert.Contains("> WordsClose\nsound item_off\n> BtnRight\nsound move_se", o);
 		Assert.Contains("> SetMemo\nitem used memo\n> BtnClose\nsound item_off\nitem got memo", o);
 		Assert.Equal(2, Regex.Matches(o, "開いたみたいだ").Count);	// both tenkeys

@@ -91,6 +91,6 @@ public class Stages2To5Tests
 
 		o = Game.Play("st5", "BtnRight\nGimmic_Tenkey\nTenkeyBtn0\nTenkeyOk\nBtnClose\nGimmic_KitchinShelf");
 		Assert.DoesNotContain("開いたみたいだ", o);
-		Assert.Matches(@"> Gimmic_KitchinShelf\n(server .*\n)*prefs", o);	// the shelf stays shut
+		Assert.Contains("> Gimmic_KitchinShelf\nmissed Gimmic_KitchinShelf: nothing there", o);	// the shelf stays shut
 	}
 }

@@ -28,7 +28,7 @@ public class Stages6To9Tests
 	[Fact]
 	public void ToiletPaperTearsOffOnlyWhenTurnedAndSwipedFarEnough()
 	{
-		string o = Game.Play("st9", "swipe ToiletPaper 200\nToiletPaper\nswipe ToiletPaper 50\nswipe ToiletPaper -200");
+		string o = Game.Play("st9", "BtnRight\nBtnRight\nBtnRight\nswipe ToiletPaper 200\nToiletPaper\nswipe ToiletPaper 50\nswipe ToiletPaper -200");
 		Assert.Contains("> swipe ToiletPaper 200\n> ToiletPaper\n> swipe ToiletPaper 50\n> swipe ToiletPaper -200\nsound item_on\nitem got memo_white", o);
 	}
 
@@ -36,7 +36,7 @@ public class Stages6To9Tests
 	[InlineData(6, "> MixerBottom\n[takahiro] ミキサーだ コンセントに刺さっていないな\n> WordsClose", "> MixerBottom\n[takahiro] このまま回すのは危ないな")]
 	[InlineData(7, "> OutletNail0\n[takahiro] ドライバーがあれば回せそうだ\n> WordsClose", "> OutletNail3\nitem used driver")]
 	[InlineData(8, "> ToiletPicture\n[takahiro] この絵画汚れてるみたいだ･･･\n> WordsClose", "> ToiletPicture\nsound towel_se\nitem got towel_2\nitem used towel_1")]
-	[InlineData(9, "> TenkeyBtn4\n> BtnClose\nsound item_off\n> Gimmic_OneRoomShelf\n> Gimmic_Tenkey", "> TenkeyBtn4\n[takahiro] 開いたみたいだ")]
+	[InlineData(9, "> TenkeyBtn4\n> BtnClose\nsound item_off\n> Gimmic_OneRoomShelf\nmissed Gimmic_OneRoomShelf: nothing there\n> Gimmic_Tenkey", "> TenkeyBtn4\n[takahiro] 開いたみたいだ")]
 	public void SlipChangesNothingAndThePuzzleStillWorks(int n, string slip, string after)
 	{
 		string o = Game.Play("st" + n, Game.Data("st" + n + "-slip"));

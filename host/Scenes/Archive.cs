@@ -15,14 +15,16 @@ static partial class SceneBuilders
 		B.Set(am, "uimanager", ui);
 		B.Set(am, "serifManager", serif);
 		B.Set(am, "archiveHint", Picture("ArchiveHint"));
-		am.defenceCollider = B.Tap3D("DefenceCollider", null, false);
-		am.folder = B.Many(8, i => B.Tap3D("Lock" + i));
+		am.defenceCollider = B.FullScreen(B.Tap3D("DefenceCollider", null, false), B.Covers);
+		GameObject shelf = B.At(B.Go("Folders"), 0, 0, B.Rooms);	// behind the defence and the text frame
+		am.folder = B.Many(8, i => B.Tap3D("Lock" + i, shelf));
 		am.rockMark = B.Many(8, i => B.Tk2d("Rock" + i));
 		am.readedMark = B.Many(8, i => B.Tk2d("ReadMark" + i));
 		foreach (tk2dSprite m in am.readedMark) m.renderer.enabled = false;
-		am.archiveSerifCollider = B.Many(8, i => B.Tap3D("ArchiveSerif" + i, null, false));
+		am.archiveSerifCollider = B.Many(8, i => B.Tap3D("ArchiveSerif" + i, shelf, false));
 		am.textFrame = Picture("ArchiveTextFrame");
 		am.textFrame.gameObject.AddComponent<BoxCollider2D>().enabled = false;
+		B.FullScreen(am.textFrame.gameObject, B.Covers);
 		am.archiveText = B.Add<UILabel>("ArchiveText");
 		am.archiveText.alpha = 0;
 	}

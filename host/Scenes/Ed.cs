@@ -5,7 +5,7 @@ static partial class SceneBuilders
 {
 	static void Build_ED()
 	{
-		B.Go("Main Camera").AddComponent<Camera>().tag = "MainCamera";
+		B.At(B.Go("Main Camera"), 0, 0, 0).AddComponent<Camera>().tag = "MainCamera";
 		Ending ed = B.Add<Ending>("Ending");
 		ed.uiManager = B.Add<UIManager>("UIManager");
 		ed.fadeAnime = B.Add<UISprite>("FadeAnime");
@@ -30,7 +30,7 @@ static partial class SceneBuilders
 
 	static void Build_AnotherEnd()
 	{
-		B.Go("Main Camera").AddComponent<Camera>().tag = "MainCamera";
+		B.At(B.Go("Main Camera"), 0, 0, 0).AddComponent<Camera>().tag = "MainCamera";
 		AnotherEnd end = B.Add<AnotherEnd>("AnotherEnd");
 		Extras.SoundManager();
 		UISprite home = B.Add<UISprite>("BtnHome");
@@ -39,7 +39,7 @@ static partial class SceneBuilders
 		B.OnClick(home.gameObject, () => end.SendMessage("SceneChange"));
 		UISprite fade = B.Add<UISprite>("FadeAnime");
 		fade.color = Color.black;
-		fade.gameObject.AddComponent<BoxCollider>();
+		B.FullScreen(fade.gameObject.AddComponent<BoxCollider>().gameObject, B.Guards);
 		tk2dSprite logo = B.Tk2d("Logo"), alice = B.Tk2d("Alice");
 		logo.color = alice.color = new Color(1, 1, 1, 0);
 		B.Add<UILabel>("WordsText", B.Go("Words"));

@@ -59,7 +59,7 @@ static class Extras
 		B.Tap2D("BtnReviewClose", um.reviewPopUpObj);
 		// the item bar starts at its left end (UIManager.ItemMove scrolls it between x 230 and -400)
 		Transform itemBox = GameObject.Find("ItemBox").transform;
-		itemBox.localPosition = new Vector3(230, 0, 0);
+		itemBox.localPosition = new Vector3(230, 0, B.Ui);
 		// the footer banner and the toolbars (ToolBarManager), a banner placed by BannerAnchor
 		B.Tk2d("FooterBannerBase");
 		B.Add<UIAnchor>("BottomToolbar");

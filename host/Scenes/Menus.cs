@@ -3,9 +3,9 @@ using UnityEngine;
 
 static partial class SceneBuilders
 {
-	static void Camera2D()
+	internal static void Camera2D()
 	{
-		GameObject cam = B.Go("Main Camera");
+		GameObject cam = B.At(B.Go("Main Camera"), 0, 0, 0);
 		cam.tag = "MainCamera";
 		cam.AddComponent<Camera>();
 		B.Add<PlayerAction>("PlayerAction");
@@ -28,7 +28,7 @@ static partial class SceneBuilders
 		Camera2D();
 		Opening op = B.Add<Opening>("Opening");
 		op.fadeAnime = B.Add<UISprite>("FadeAnime");
-		op.fadeAnime.gameObject.AddComponent<BoxCollider2D>();
+		B.FullScreen(op.fadeAnime.gameObject.AddComponent<BoxCollider2D>().gameObject, B.Guards);
 		op.wordsImage = B.Add<UISprite>("WordsImage");
 		op.bloodShower = B.Add<UISprite>("BloodShower");
 		op.bloodShower.color = new Color(1, 1, 1, 0);

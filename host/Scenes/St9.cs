@@ -13,7 +13,7 @@ static partial class SceneBuilders
 
 		B.Tap3D("Item2", s.bg[2]);		// the grey memo
 		gm.toiletPaper = B.Tk2d("ToiletPaper", s.bg[4], "toiletpaper_up_1");
-		gm.toiletPaper.gameObject.AddComponent<BoxCollider>();
+		B.At(gm.toiletPaper.gameObject, 320, 480, 0).AddComponent<BoxCollider>().size = new Vector3(640, 300, 1);	// the roll across the toilet wall, swiped along
 		B.Tap3D("Poster", s.bg[6]);
 		gm.bgPoster = B.Tk2d("BgPoster", s.bg[6]).gameObject;
 		gm.bgClock = B.Tap3D("Item0", s.bg[6]);

@@ -18,10 +18,7 @@ class Stage
 	public static Stage Common(int no)
 	{
 		Stage s = new Stage();
-		GameObject cam = B.Go("Main Camera");
-		cam.tag = "MainCamera";
-		cam.AddComponent<Camera>();
-		B.Add<PlayerAction>("PlayerAction");
+		SceneBuilders.Camera2D();
 		B.Add<AdManager>("Ad");
 		s.flagManager = B.Add<FlagManager>("FlagManager");
 		s.itemManager = B.Add<ItemManager>("ItemManager");
@@ -32,15 +29,15 @@ class Stage
 		s.stageManager = B.Add<StageManager>("StageManager");
 		s.gameManager = B.Go("GameManager");
 
-		// rooms and close-ups
-		for (int i = 0; i < 7; i++) s.bg[i] = B.Go("BG" + i);
-		s.gimmic = B.Go("Gimmic");
-		s.gimmicItem = B.Go("GimmicItem");
-		B.Tap3D("MenuCollider", null, false);
-		B.Tap3D("WordsCollider", null, false);
-		B.Tap3D("FadeCollider");
-		GameObject defence = B.Tap3D("DefenceCollider", null, false);
-		GameObject uiDefence = B.Tap2D("UIDefenceCollider", null, false);
+		// rooms and close-ups: BG0 in view, the other rooms and the close-ups out of view until BtnManager brings one in
+		for (int i = 0; i < 7; i++) s.bg[i] = B.At(B.Go("BG" + i), 1000 * i, 0, B.Rooms);
+		s.gimmic = B.At(B.Go("Gimmic"), -1000, 0, B.CloseUps);
+		s.gimmicItem = B.At(B.Go("GimmicItem"), -1000, 0, B.CloseUps);
+		B.FullScreen(B.Tap3D("MenuCollider", null, false), B.Covers);
+		B.FullScreen(B.Tap3D("WordsCollider", null, false), B.Covers);
+		B.FullScreen(B.Tap3D("FadeCollider"), B.Guards);
+		GameObject defence = B.FullScreen(B.Tap3D("DefenceCollider", null, false), B.Covers);
+		GameObject uiDefence = B.FullScreen(B.Tap2D("UIDefenceCollider", null, false), B.Guards);
 		foreach (string b in new[] { "BtnLeft", "BtnRight", "BtnClose", "BtnReturn", "BtnClose2", "BtnRecollectionClose" }) B.Tap2D(b);
 
 		// words window
@@ -55,12 +52,12 @@ class Stage
 
 		// item box
 		GameObject itemBox = B.Go("ItemBox");
-		for (int i = 0; i < 10; i++) B.Tk2d("UseItem" + i, itemBox).gameObject.AddComponent<BoxCollider>();
+		for (int i = 0; i < 10; i++) B.At(B.Tk2d("UseItem" + i, itemBox).gameObject, 90 * i - 180, 100, 0).AddComponent<BoxCollider>();
 		B.Tap3D("LeftArrow");
 		B.Tap3D("RightArrow");
 
 		// menu
-		s.menu = B.Go("Menu");
+		s.menu = B.At(B.Go("Menu"), 0, 0, B.Ui);
 		tk2dSprite btnMenu = B.Tk2d("BtnMenu");
 		btnMenu.gameObject.AddComponent<BoxCollider>();
 		tk2dSprite recollection = B.Tk2d("btn_recollection");
@@ -76,7 +73,7 @@ class Stage
 			B.Tk2d("Rock" + i, s.menu);
 			B.Tap3D("LaterSerif" + i, s.menu, false);
 		}
-		GameObject playerInput = B.Go("PlayerInput", null, false);
+		GameObject playerInput = B.At(B.Go("PlayerInput", null, false), 0, 0, B.Ui);
 		UIInput inputForm = B.Go("InputForm", playerInput).AddComponent<UIInput>();
 		inputForm.gameObject.AddComponent<BoxCollider2D>();
 		UILabel hintText = B.Add<UILabel>("HintText", playerInput);
@@ -90,12 +87,13 @@ class Stage
 		// clear screen
 		tk2dSprite overlay = B.Tk2d("ClearOverlay");
 		overlay.gameObject.AddComponent<BoxCollider>().enabled = false;
+		B.FullScreen(overlay.gameObject, B.Covers);
 		tk2dSprite clearBtn = B.Tk2d("ClearBtn");
 		clearBtn.gameObject.AddComponent<BoxCollider>().enabled = false;
 		clearBtn.renderer.enabled = false;
 		GameObject closeBanner = B.Tap3D("CloseBigBannerBtn");
 		closeBanner.SetActive(false);
-		GameObject joint = B.Go("Joint");
+		GameObject joint = B.At(B.Go("Joint"), 0, 0, B.Ui);
 		tk2dSprite jointPicture = B.Tk2d("JointPicture", joint);
 		B.Tap3D("btn_next", joint);
 		B.Tap3D("btn_retry", joint);
@@ -121,7 +119,7 @@ class Stage
 		B.Set(um, "serifManager", s.serifManager);
 		B.Set(um, "stageManager", s.stageManager);
 		um.fadeAnime = B.Add<UISprite>("FadeAnime");
-		um.fadeAnime.gameObject.AddComponent<BoxCollider2D>();
+		B.FullScreen(um.fadeAnime.gameObject.AddComponent<BoxCollider2D>().gameObject, B.Guards);
 		um.menuStageNo = new[] { B.Tk2d("MenuStageNo0", s.menu), B.Tk2d("MenuStageNo1", s.menu) };
 		um.roomName = B.Tk2d("RoomName", null, "room_living");
 		um.playerInput = playerInput;

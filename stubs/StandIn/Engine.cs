@@ -92,19 +92,18 @@ namespace StandIn {
 			while (Time.now < end) Step(dt);
 		}
 
-		// next frame: button 0 down at (320,480); the frame after: up. Physics hits the target meanwhile.
-		public static void Tap(GameObject target) {
-			var at = new Vector3(320, 480, 0);
-			inputs.Enqueue(new InputFrame { down = true, held = true, mouse = at, target = target });
-			inputs.Enqueue(new InputFrame { up = true, mouse = at, target = target });
+		// next frame: button 0 down at this place on the screen; the frame after: up
+		public static void Tap(Vector3 at) {
+			inputs.Enqueue(new InputFrame { down = true, held = true, mouse = at });
+			inputs.Enqueue(new InputFrame { up = true, mouse = at });
 		}
 
-		// three frames of one touch: Began at (320,480), Moved and Ended at (320+dx,480)
-		public static void Swipe(GameObject target, float dx) {
+		// three frames of one touch: Began at this place, Moved and Ended dx to the right
+		public static void Swipe(Vector3 at, float dx) {
 			var moves = new[] { (TouchPhase.Began, 0f), (TouchPhase.Moved, dx), (TouchPhase.Ended, 0f) };
 			foreach (var (phase, delta) in moves) {
-				var touch = new Touch { phase = phase, position = new Vector2(phase == TouchPhase.Began ? 320 : 320 + dx, 480), deltaPosition = new Vector2(delta, 0) };
-				inputs.Enqueue(new InputFrame { mouse = touch.position, touches = new[] { touch }, target = target });
+				var touch = new Touch { phase = phase, position = new Vector2(phase == TouchPhase.Began ? at.x : at.x + dx, at.y), deltaPosition = new Vector2(delta, 0) };
+				inputs.Enqueue(new InputFrame { mouse = touch.position, touches = new[] { touch } });
 			}
 		}
 

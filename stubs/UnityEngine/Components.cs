@@ -3,9 +3,9 @@ using StandIn;
 
 namespace UnityEngine {
 	public class Collider : Component { public bool enabled { get; set; } = true; }
-	public class BoxCollider : Collider { }
+	public class BoxCollider : Collider { public Vector3 size { get; set; } = Vector3.one; }
 	public class Collider2D : Behaviour { }
-	public class BoxCollider2D : Collider2D { }
+	public class BoxCollider2D : Collider2D { public Vector2 size { get; set; } = new Vector2(1, 1); }
 	public class Renderer : Component { public bool enabled { get; set; } = true; }
 	public class MeshRenderer : Renderer { }
 
@@ -18,7 +18,7 @@ namespace UnityEngine {
 				return null;
 			}
 		}
-		// no screen geometry: taps are resolved to a named target (Engine.Tap)
+		// a screen pixel is a world unit: the camera looks along +z from the origin
 		public Vector3 ScreenToWorldPoint(Vector3 position) => position;
 		public Vector3 WorldToScreenPoint(Vector3 position) => position;
 		public Ray ScreenPointToRay(Vector3 position) => new Ray(position, Vector3.forward);

@@ -1,4 +1,6 @@
-// Stand-in for Unity 4's UnityEngine (engine not rebuilt): Input, Touch and Physics, fed by Engine.Tap/Swipe with a named target instead of screen geometry.
+// Stand-in for Unity 4's UnityEngine (engine not rebuilt): Input, Touch and Physics, fed by Engine.Tap/Swipe at a place on the screen.
+using StandIn;
+
 namespace UnityEngine {
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
@@ -14,7 +16,6 @@ namespace UnityEngine {
 		public bool down, held, up;
 		public Vector3 mouse;
 		public Touch[] touches = new Touch[0];
-		public GameObject target;
 	}
 
 	public static class Input {
@@ -29,20 +30,28 @@ namespace UnityEngine {
 	}
 
 	public static class Physics {
-		// hits the tapped target when it is active and has an enabled Collider
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance = Mathf.Infinity) {
-			GameObject t = Input.now.target;
-			Collider c = t != null && t.activeInHierarchy ? t.collider : null;
-			hitInfo = new RaycastHit { collider = c != null && c.enabled ? c : null };
+			hitInfo = new RaycastHit { collider = Front<BoxCollider>(ray.origin, c => c.enabled, c => c.size) };
 			return hitInfo.collider != null;
+		}
+
+		// what a tap at this place reaches: the front-most (lowest z) enabled box of an active object that covers it; nothing off screen
+		internal static T Front<T>(Vector3 point, System.Func<T, bool> enabled, System.Func<T, Vector2> size) where T : Component {
+			if (point.x < 0 || point.y < 0 || point.x > Screen.width || point.y > Screen.height) return null;
+			T front = null;
+			foreach (GameObject go in Engine.Objects) {
+				T c = go.GetComponent<T>();
+				if (c == null || !go.activeInHierarchy || !enabled(c)) continue;
+				Vector3 at = go.transform.position;
+				Vector2 s = size(c);
+				if (Mathf.Abs(point.x - at.x) <= s.x / 2 && Mathf.Abs(point.y - at.y) <= s.y / 2
+					&& (front == null || at.z < front.transform.position.z)) front = c;
+			}
+			return front;
 		}
 	}
 
 	public static class Physics2D {
-		public static Collider2D OverlapPoint(Vector2 point) {
-			GameObject t = Input.now.target;
-			Collider2D c = t != null && t.activeInHierarchy ? t.collider2D : null;
-			return c != null && c.enabled ? c : null;
-		}
+		public static Collider2D OverlapPoint(Vector2 point) => Physics.Front<BoxCollider2D>(point, c => c.enabled, c => c.size);
 	}
 }
