@@ -32,8 +32,15 @@ public class ItemManager : Singleton<ItemManager> {
 
 	bool isProtect;		// 会話中などはアイテムバーを触れなくする
 	tk2dSprite[] slots = new tk2dSprite[SlotCount];
+	Transform itemBox;		// アイテムバー
+	Vector3 itemBoxPos;		// ステージ開始時のアイテムバーの位置
 
 	void Start(){
+		GameObject box = GameObject.Find("ItemBox");
+		if(box != null){
+			itemBox = box.transform;
+			itemBoxPos = itemBox.localPosition;
+		}
 		RefreshItemBox();
 	}
 
@@ -115,9 +122,10 @@ public class ItemManager : Singleton<ItemManager> {
 		isProtect = true;
 	}
 
-	// アイテムバーを元に戻す
+	// アイテムバーを元に戻す(Defalt位置へ)
 	public void DisableItemBoxProtect(){
 		isProtect = false;
+		if(itemBox != null) itemBox.localPosition = itemBoxPos;
 		RefreshItemBox();
 	}
 

@@ -24,6 +24,25 @@ public class EndingsAndServicesTests
 		Assert.Contains("hidden ReviewPopUp", report);
 	}
 
+	// issue 11: the Archive's home button and ED's buttons under "Btns"
+	[Fact]
+	public void ArchiveAndEndingLeadBackToTheTitle()
+	{
+		Assert.Contains("> BtnHome\nsound moveBtn\nscene Title", Game.Play("Archive", "BtnHome"));
+		string o = Game.Play("ED", Game.Data("ed") + "BtnReviewClose\nBtnTweet\nBtnReviewOpen\nBtnHome");
+		Assert.Contains("> BtnTweet\nsound btn\nurl https://twitter.com/intent/tweet?&text=Yandere+com+1+point+0", o);
+		Assert.Contains("> BtnReviewOpen\nshown ReviewPopUp\nmoved Btns 0 200", o);
+		Assert.Contains("> BtnHome\nscene Title", o);
+	}
+
+	[Fact]
+	public void ItemBarScrolledDuringATalkGoesBackWhenTheTalkEnds()
+	{
+		string o = Game.Play("st1", "RightArrow\n" + string.Join("\n", Game.Data("st1").Split('\n')[1..8]));
+		Assert.Contains("> RightArrow\nmoved ItemBox 140 0", o);
+		Assert.Contains("> WordsClose\nsound item_off\nmoved ItemBox 230 0", o);
+	}
+
 	// SoundManager: AnotherEnd's holds the "Btn" sound and comes along to the title, whose own one destroys itself
 	[Fact]
 	public void AnotherEndTellsItsLinesThenGoesHomeWithTheSoundManagersButton()

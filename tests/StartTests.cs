@@ -1,4 +1,3 @@
-using StandIn;
 using Xunit;
 
 // issue 3: the title, the opening, stage select and stage 1
@@ -46,9 +45,11 @@ public class StartTests
 	{
 		Assert.DoesNotContain("scene st2", Game.Play("StageSelect", "st2"));
 		Assert.Contains("scene st2", Game.Play("StageSelect", "st2", "ClearStage1=Clear"));
-		Game.Play("StageSelect", "", "loveItem0=handed");
-		Assert.True(Engine.FindAny("ClearHart1").renderer.enabled);
-		Assert.False(Engine.FindAny("ClearHart2").renderer.enabled);
+		string shown = Game.Play("StageSelect", "", "ClearStage1=Clear", "loveItem0=handed");
+		Assert.Contains("shown ClearHart1\n", shown);
+		Assert.DoesNotContain("ClearHart2", shown);
+		Assert.DoesNotContain("StCover2", shown);	// lifted by the clear of stage 1
+		Assert.Contains("shown StCover3\n", shown);
 	}
 
 	[Fact]

@@ -27,5 +27,6 @@ static partial class SceneBuilders
 		B.FullScreen(am.textFrame.gameObject, B.Covers);
 		am.archiveText = B.Add<UILabel>("ArchiveText");
 		am.archiveText.alpha = 0;
+		B.Tap2D("BtnHome");	// UIManager.UIAction2D: back to the title
 	}
 }

@@ -17,7 +17,10 @@ static partial class SceneBuilders
 		B.OnClick(ed.tapBtn, ed.BtnTap);
 		ed.fin = B.Add<UISprite>("Fin");
 		ed.fin.alpha = 0f;
-		ed.btns = B.Go("Btns");
+		ed.btns = B.At(B.Go("Btns"), 0, 0, B.Ui);	// BtnMove brings them up to y 200
+		B.OnClick(B.Tap2D("BtnHome", ed.btns), () => ed.SendMessage("GoHome"));
+		B.OnClick(B.Tap2D("BtnTweet", ed.btns), () => ed.StartCoroutine("Tweet"));
+		B.OnClick(B.Tap2D("BtnReviewOpen", ed.btns), () => ed.SendMessage("BtnMove"));
 		ed.reviewPopUp = B.Go("ReviewPopUp", null, false);
 		ed.reviewPanel = B.Add<UISprite>("ReviewPanel", ed.reviewPopUp);
 		ed.reviewPanel.alpha = 0f;
@@ -26,6 +29,7 @@ static partial class SceneBuilders
 		B.OnClick(B.Tap2D("BtnLine", ed.reviewPopUp), () => ed.StartCoroutine("Line"));
 		B.OnClick(B.Tap2D("BtnReviewClose", ed.reviewPopUp), () => ed.SendMessage("ReviewClose"));
 		B.Watched.AddRange(new Component[] { ed.endingSprite, ed.fin, ed.reviewPopUp.transform });
+		B.Bars.Add(ed.btns.transform);
 	}
 
 	static void Build_AnotherEnd()

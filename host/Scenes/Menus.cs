@@ -54,9 +54,11 @@ static partial class SceneBuilders
 		for (int i = 1; i <= 10; i++) {
 			GameObject st = B.Tap3D("st" + i, null, i == 1);
 			B.OnClick(st, () => ui.UIAction2D(st.transform));	// NGUI's button event
-			B.Go("StCover" + i);
+			B.Watched.Add(B.Go("StCover" + i, null, i > 1).transform);	// stage 1 is open from the start
 			B.Tk2d("No" + i);
-			B.Tk2d("ClearHart" + i).renderer.enabled = false;
+			tk2dSprite heart = B.Tk2d("ClearHart" + i);
+			heart.renderer.enabled = false;
+			B.Watched.Add(heart);
 		}
 		B.Tap3D("btn_home");
 	}

@@ -88,6 +88,7 @@ namespace UnityEngine {
 					}
 			if (!received && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
+		public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
 
 		public static GameObject Find(string name) {
 			foreach (GameObject go in Engine.Objects) if (go.name == name && go.activeInHierarchy) return go;
