@@ -116,10 +116,6 @@ public static class MyException {
 		_obj.SetActive(true);
 	}
 
-	public static void Enable(Component _c){
-		_c.gameObject.SetActive(true);
-	}
-
 	public static void Disable(GameObject _obj){
 		_obj.SetActive(false);
 	}

@@ -5,7 +5,6 @@ using UnityEngine;
 public class UIWidget : MonoBehaviour {
 	public Color color { get; set; } = Color.white;
 	public float alpha { get => color.a; set { Color c = color; c.a = value; color = c; } }
-	public int depth { get; set; }
 }
 
 public class UISprite : UIWidget {

@@ -13,7 +13,6 @@ public class tk2dSprite : tk2dBaseSprite { }
 
 public class tk2dSpriteAnimator : MonoBehaviour {
 	string clip;
-	public bool IsPlaying(string name) => clip == name;
 	public void Play(string name) { clip = name; Engine.Say("anim", gameObject.name + " " + name); }
 	public void Stop() { clip = null; }
 }

@@ -34,10 +34,7 @@ static partial class SceneBuilders
 
 		// kitchen: the memo and the letter tenkey
 		B.Tap3D("GetMemo", s.bg[2]);
-		gm.alphabetTenkey = B.Tap3D("Gimmic_AlphabetTenkey", s.bg[2]);
-		GameObject alphabet = B.Go("AlphabetTenkey", s.gimmic);
-		gm.alphabetTenkeyBtn = B.Many(4, i => B.Tap3D("AlphabetTenkeyBtn" + i, alphabet));
-		gm.tenkeyAlphabet = B.Many(4, i => B.Tk2d("TenkeyAlphabet" + i, alphabet, "tenkey_a"));
+		gm.alphabetTenkey = Tenkey(s, s.bg[2], 4, out gm.alphabetTenkeyBtn, out gm.tenkeyAlphabet, "tenkey_a", "AlphabetTenkey");
 
 		// bath: the outlet the memo is laid on
 		GameObject outlet = s.CloseUp("UpOutlet", s.bg[3]);
@@ -51,10 +48,7 @@ static partial class SceneBuilders
 		gm.sprayMist = B.Tk2d("SprayMist");
 
 		// own room: the number tenkey and the flower book with the diary behind it
-		gm.numberTenkey = B.Tap3D("Gimmic_NumberTenkey", s.bg[5]);
-		GameObject number = B.Go("NumberTenkey", s.gimmic);
-		gm.numberTenkeyBtn = B.Many(5, i => B.Tap3D("NumberTenkeyBtn" + i, number));
-		gm.tenkeyNumber = B.Many(5, i => B.Tk2d("TenkeyNumber" + i, number, "t_0"));
+		gm.numberTenkey = Tenkey(s, s.bg[5], 5, out gm.numberTenkeyBtn, out gm.tenkeyNumber, "t_0", "NumberTenkey");
 		GameObject book = s.CloseUp("UpFlowerBook", s.bg[5]);
 		gm.flowerBook = B.Tk2d("FlowerBook", book, "book_up_1");
 		gm.flowerBook.gameObject.AddComponent<BoxCollider>().enabled = false;

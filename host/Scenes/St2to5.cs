@@ -3,14 +3,21 @@ using UnityEngine;
 
 static partial class SceneBuilders
 {
-	// a tenkey: its opener "Gimmic_Tenkey" in the room, its buttons in the close-up
-	static GameObject Tenkey(Stage s, GameObject room, int keys, out GameObject[] btns, out tk2dSprite[] faces, string sprite)
+	// a tenkey: its opener "Gimmic_"+name in the room, its buttons name+"Btn"+i and their faces in the close-up
+	static GameObject Tenkey(Stage s, GameObject room, int keys, out GameObject[] btns, out tk2dSprite[] faces, string sprite, string name = "Tenkey")
 	{
-		GameObject opener = B.Tap3D("Gimmic_Tenkey", room);
-		GameObject up = B.Go("Tenkey", s.gimmic);
-		btns = B.Many(keys, i => B.Tap3D("TenkeyBtn" + i, up));
-		faces = B.Many(keys, i => B.Tk2d("TenkeyFace" + i, up, sprite));
+		GameObject opener = B.Tap3D("Gimmic_" + name, room);
+		GameObject up = B.Go(name, s.gimmic);
+		btns = B.Many(keys, i => B.Tap3D(name + "Btn" + i, up));
+		faces = B.Many(keys, i => B.Tk2d(name + "Face" + i, up, sprite));
 		return opener;
+	}
+
+	// a shelf that a code opens: its opener "Gimmic_"+name in the room, shut, and the photo in the close-up
+	static GameObject Shelf(Stage s, GameObject room, string name)
+	{
+		B.Tap3D("GetPicture", B.Go(name, s.gimmic));
+		return B.Tap3D("Gimmic_" + name, room, false);
 	}
 
 	static void Build_st2()
@@ -86,8 +93,7 @@ static partial class SceneBuilders
 		gm.tenkey = Tenkey(s, s.bg[2], 2, out gm.tenkeyBtn, out gm.tenkeyNumber, "t_0");
 		gm.tenkeyOKBtn = B.Tk2d("TenkeyOk", gm.tenkeyBtn[0].transform.parent.gameObject);
 		gm.tenkeyOKBtn.gameObject.AddComponent<BoxCollider>();
-		gm.kitchinShelf = B.Tap3D("Gimmic_KitchinShelf", s.bg[2], false);
-		B.Tap3D("GetPicture", B.Go("KitchinShelf", s.gimmic));
+		gm.kitchinShelf = Shelf(s, s.bg[2], "KitchinShelf");
 		gm.shower = B.Tap3D("Gimmic_Shower", s.bg[3]);
 		GameObject shower = B.Go("Shower", s.gimmic);
 		B.Tap3D("ShowerSwitch", shower);

@@ -26,8 +26,8 @@ static partial class SceneBuilders
 		B.Tap3D("MixerTop", mixer);
 		B.Tap3D("MixerBottom", mixer);
 		gm.mixerLamp = B.Tk2d("MixerLamp", mixer).gameObject;
-		gm.milkAndStrawberry = B.Many(4, i => Clear(B.Tk2d("MilkAndStrawberry" + i, mixer)));
-		gm.strawberry = B.Many(2, i => Clear(B.Tk2d("Strawberry" + i, mixer)));
+		gm.milkAndStrawberry = B.Many(4, i => Faded("MilkAndStrawberry" + i, mixer));
+		gm.strawberry = B.Many(2, i => Faded("Strawberry" + i, mixer));
 		gm.mixerAnime = B.Many(2, i => B.Go("MixerAnime" + i, mixer).AddComponent<tk2dSpriteAnimator>());
 		B.Tap3D("ItemMilk", s.ItemCloseUp("milk_up"));
 		B.Tap3D("ItemStrawberry", s.ItemCloseUp("sustrawberry"));
@@ -36,18 +36,7 @@ static partial class SceneBuilders
 		B.Tap3D("_15369Serif", B.Go("UpHint", s.gimmic));
 
 		// own room: the number tenkey and the shelf it opens
-		GameObject tenkey = B.Go("Tenkey", s.gimmic);
-		gm.tenkey = B.Tap3D("Gimmic_Tenkey", s.bg[5]);
-		gm.tenkeyNumber = B.Many(5, i => B.Tk2d("TenkeyBtn" + i, tenkey, "t_0"));
-		gm.tenkeyBtn = B.Many(5, i => gm.tenkeyNumber[i].gameObject.AddComponent<BoxCollider>().gameObject);
-		gm.oneRoomShelf = B.Tap3D("Gimmic_OneRoomShelf", s.bg[5], false);
-		B.Tap3D("GetPicture", B.Go("OneRoomShelf", s.gimmic));
-
-		// a sprite that fades in later
-		static tk2dSprite Clear(tk2dSprite t)
-		{
-			t.color = new Color(1, 1, 1, 0);
-			return t;
-		}
+		gm.tenkey = Tenkey(s, s.bg[5], 5, out gm.tenkeyBtn, out gm.tenkeyNumber, "t_0");
+		gm.oneRoomShelf = Shelf(s, s.bg[5], "OneRoomShelf");
 	}
 }

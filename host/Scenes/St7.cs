@@ -30,11 +30,7 @@ static partial class SceneBuilders
 		B.Go("BedRoomShelf", s.gimmic);
 
 		// own room: the letter tenkey and the shelf it opens
-		GameObject tenkey = B.Go("Tenkey", s.gimmic);
-		gm.tenkey = B.Tap3D("Gimmic_Tenkey", s.bg[5]);
-		gm.tenkeyAlphabet = B.Many(4, i => B.Tk2d("TenkeyBtn" + i, tenkey, "tenkey_c"));
-		gm.tenkeyBtn = B.Many(4, i => gm.tenkeyAlphabet[i].gameObject.AddComponent<BoxCollider>().gameObject);
-		gm.oneRoomShelf = B.Tap3D("Gimmic_OneRoomShelf", s.bg[5], false);
-		B.Tap3D("GetPicture", B.Go("OneRoomShelf", s.gimmic));
+		gm.tenkey = Tenkey(s, s.bg[5], 4, out gm.tenkeyBtn, out gm.tenkeyAlphabet, "tenkey_c");
+		gm.oneRoomShelf = Shelf(s, s.bg[5], "OneRoomShelf");
 	}
 }

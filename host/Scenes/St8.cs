@@ -25,12 +25,8 @@ static partial class SceneBuilders
 		gm.bedRoomPicture = B.Tk2d("BedRoomPictureDirt", gm.bgBedRoomPicture.gameObject);
 
 		// living: the number tenkey on the box it opens
-		GameObject tenkey = B.Go("Tenkey", s.gimmic);
-		gm.tenkey = B.Tap3D("Gimmic_Tenkey", s.bg[0]);
-		gm.tenkeyNumber = B.Many(5, i => B.Tk2d("TenkeyBtn" + i, tenkey, "t_0"));
-		gm.tenkeyBtn = B.Many(5, i => gm.tenkeyNumber[i].gameObject.AddComponent<BoxCollider>().gameObject);
-		gm.livingBox = B.Tap3D("Gimmic_LivingBox", s.bg[0], false);
-		B.Tap3D("GetPicture", B.Go("LivingBox", s.gimmic));
+		gm.tenkey = Tenkey(s, s.bg[0], 5, out gm.tenkeyBtn, out gm.tenkeyNumber, "t_0");
+		gm.livingBox = Shelf(s, s.bg[0], "LivingBox");
 
 		static tk2dSprite Painting(string name, GameObject room, string sprite)
 		{

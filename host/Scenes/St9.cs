@@ -23,11 +23,7 @@ static partial class SceneBuilders
 		B.Tap3D("ItemPicture", s.ItemCloseUp("photo_st9"));
 
 		// own room: the letter tenkey and the shelf it opens
-		GameObject tenkey = B.Go("Tenkey", s.gimmic);
-		gm.tenkey = B.Tap3D("Gimmic_Tenkey", s.bg[5]);
-		gm.tenkeyAlphabet = B.Many(5, i => B.Tk2d("TenkeyBtn" + i, tenkey, "tenkey_a"));
-		gm.tenkeyBtn = B.Many(5, i => gm.tenkeyAlphabet[i].gameObject.AddComponent<BoxCollider>().gameObject);
-		gm.oneRoomShelf = B.Tap3D("Gimmic_OneRoomShelf", s.bg[5], false);
-		B.Tap3D("GetPicture", B.Go("OneRoomShelf", s.gimmic));
+		gm.tenkey = Tenkey(s, s.bg[5], 5, out gm.tenkeyBtn, out gm.tenkeyAlphabet, "tenkey_a");
+		gm.oneRoomShelf = Shelf(s, s.bg[5], "OneRoomShelf");
 	}
 }

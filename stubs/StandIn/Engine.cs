@@ -18,7 +18,7 @@ namespace StandIn {
 		// kinds: "sound", "url", "scene", "log", "share", "ad", "bgm", "anim"
 		public static event Action<string, string> Said;
 
-		sealed class Timer { public double due; public int frame; public MonoBehaviour owner; public Action act; }
+		sealed class Timer { public double due; public int frame; public Action act; }
 
 		static readonly List<GameObject> objects = new List<GameObject>();
 		static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
@@ -87,22 +87,14 @@ namespace StandIn {
 			}
 		}
 
-		public static void Run(float seconds, float dt = 1 / 30f) {
-			double end = Time.now + seconds - 1e-6;
-			while (Time.now < end) Step(dt);
-		}
-
-		// next frame: button 0 down at this place on the screen; the frame after: up
-		public static void Tap(Vector3 at) {
-			inputs.Enqueue(new InputFrame { down = true, held = true, mouse = at });
-			inputs.Enqueue(new InputFrame { up = true, mouse = at });
-		}
+		// next frame: button 0 down at this place on the screen
+		public static void Tap(Vector3 at) => inputs.Enqueue(new InputFrame { down = true, mouse = at });
 
 		// three frames of one touch: Began at this place, Moved and Ended dx to the right
 		public static void Swipe(Vector3 at, float dx) {
 			var moves = new[] { (TouchPhase.Began, 0f), (TouchPhase.Moved, dx), (TouchPhase.Ended, 0f) };
 			foreach (var (phase, delta) in moves) {
-				var touch = new Touch { phase = phase, position = new Vector2(phase == TouchPhase.Began ? at.x : at.x + dx, at.y), deltaPosition = new Vector2(delta, 0) };
+				var touch = new Touch { phase = phase, position = new Vector2(phase == TouchPhase.Began ? at.x : at.x + dx, at.y) };
 				inputs.Enqueue(new InputFrame { mouse = touch.position, touches = new[] { touch } });
 			}
 		}
@@ -165,9 +157,8 @@ namespace StandIn {
 			try { act(); } catch (Exception e) { Debug.LogException(e); }
 		}
 
-		internal static void After(MonoBehaviour owner, float seconds, Action act) =>
-			timers.Add(new Timer { due = Time.now + seconds, frame = frame, owner = owner, act = act });
-		internal static void CancelAfter(MonoBehaviour owner) => timers.RemoveAll(t => ReferenceEquals(t.owner, owner));
+		internal static void After(float seconds, Action act) =>
+			timers.Add(new Timer { due = Time.now + seconds, frame = frame, act = act });
 
 		// runs the routine up to its first yield at once, as Unity does
 		internal static Coroutine StartRoutine(MonoBehaviour owner, IEnumerator routine, string name) {
@@ -184,7 +175,7 @@ namespace StandIn {
 
 		internal static void StopRoutines(MonoBehaviour owner, string name) {
 			foreach (Coroutine c in routines)
-				if (ReferenceEquals(c.owner, owner) && (name == null || c.name == name)) c.done = true;
+				if (ReferenceEquals(c.owner, owner) && c.name == name) c.done = true;
 		}
 
 		static bool Ready(Coroutine c) => c.wait switch {

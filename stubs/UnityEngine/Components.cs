@@ -26,8 +26,6 @@ namespace UnityEngine {
 
 	public class Animation : Behaviour {
 		string clip;
-		public bool isPlaying => clip != null;
-		public bool IsPlaying(string name) => clip == name;
 		public bool Play(string animation) { clip = animation; Engine.Say("anim", name + " " + animation); return true; }
 	}
 
@@ -36,7 +34,6 @@ namespace UnityEngine {
 	public class AudioSource : Behaviour {
 		public AudioClip clip { get; set; }
 		public bool loop { get; set; }
-		public bool mute { get; set; }
 		public float volume { get; set; } = 1f;
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = true; if (clip != null) Engine.Say(loop ? "bgm" : "sound", clip.name); }

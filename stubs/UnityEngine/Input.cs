@@ -5,15 +5,13 @@ namespace UnityEngine {
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
 	public struct Touch {
-		public int fingerId { get; internal set; }
 		public Vector2 position { get; internal set; }
-		public Vector2 deltaPosition { get; internal set; }
 		public TouchPhase phase { get; internal set; }
 	}
 
 	// what the input is during one frame
 	internal sealed class InputFrame {
-		public bool down, held, up;
+		public bool down;
 		public Vector3 mouse;
 		public Touch[] touches = new Touch[0];
 	}
@@ -22,11 +20,8 @@ namespace UnityEngine {
 		internal static InputFrame now = new InputFrame();
 		public static Vector3 mousePosition => now.mouse;
 		public static bool GetMouseButtonDown(int button) => button == 0 && now.down;
-		public static bool GetMouseButton(int button) => button == 0 && now.held;
-		public static bool GetMouseButtonUp(int button) => button == 0 && now.up;
 		public static int touchCount => now.touches.Length;
 		public static Touch GetTouch(int index) => now.touches[index];
-		public static Touch[] touches => (Touch[])now.touches.Clone();
 	}
 
 	public static class Physics {
@@ -44,7 +39,7 @@ namespace UnityEngine {
 				if (c == null || !go.activeInHierarchy || !enabled(c)) continue;
 				Vector3 at = go.transform.position;
 				Vector2 s = size(c);
-				if (Mathf.Abs(point.x - at.x) <= s.x / 2 && Mathf.Abs(point.y - at.y) <= s.y / 2
+				if (System.Math.Abs(point.x - at.x) <= s.x / 2 && System.Math.Abs(point.y - at.y) <= s.y / 2
 					&& (front == null || at.z < front.transform.position.z)) front = c;
 			}
 			return front;

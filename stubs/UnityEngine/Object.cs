@@ -23,7 +23,7 @@ namespace UnityEngine {
 		public override int GetHashCode() => base.GetHashCode();
 
 		public static void Destroy(Object obj, float t = 0f) {
-			if (t > 0f) Engine.After(null, t, () => Destroy(obj));
+			if (t > 0f) Engine.After(t, () => Destroy(obj));
 			else obj?.Kill();
 		}
 		internal virtual void Kill() { destroyed = true; }
@@ -134,11 +134,9 @@ namespace UnityEngine {
 			return Engine.StartRoutine(this, (IEnumerator)Engine.Call(this, m, value), methodName);
 		}
 		public void StopCoroutine(string methodName) => Engine.StopRoutines(this, methodName);
-		public void StopAllCoroutines() => Engine.StopRoutines(this, null);
-		public void Invoke(string methodName, float time) => Engine.After(this, time, () => {
+		public void Invoke(string methodName, float time) => Engine.After(time, () => {
 			if (this != null && Engine.Method(GetType(), methodName, 0) is MethodInfo m) Engine.Call(this, m, null);
 		});
-		public void CancelInvoke() => Engine.CancelAfter(this);
 		public static void print(object message) => Debug.Log(message);
 	}
 
@@ -148,8 +146,6 @@ namespace UnityEngine {
 
 		public Vector3 localPosition { get; set; }
 		public Quaternion localRotation { get; set; } = Quaternion.identity;
-		public Quaternion rotation { get => localRotation; set => localRotation = value; }
-		public Vector3 localScale { get; set; } = Vector3.one;
 		// no rotation or scale: world = parent's world + local
 		public Vector3 position {
 			get => up == null ? localPosition : up.position + localPosition;

@@ -14,7 +14,6 @@ namespace UnityEngine {
 	public static class Time {
 		internal static double now;
 		public static float deltaTime { get; internal set; }
-		public static float time => (float)now;
 	}
 
 	public static class Random {
@@ -56,13 +55,9 @@ namespace UnityEngine {
 	}
 
 	public sealed class SerializeField : Attribute { }
-	public sealed class HideInInspector : Attribute { }
 	public abstract class PropertyAttribute : Attribute { }
 	public sealed class MultilineAttribute : PropertyAttribute {
 		public MultilineAttribute() { }
 		public MultilineAttribute(int lines) { }
-	}
-	public sealed class RangeAttribute : PropertyAttribute {
-		public RangeAttribute(float min, float max) { }
 	}
 }
