@@ -74,7 +74,7 @@ public class Play
 		if (w[0] == "swipe") {
 			GameObject target = Find(w[1]);
 			if (target == null) return;
-			Engine.Swipe(Aim(target), float.Parse(w[2], CultureInfo.InvariantCulture));
+			Engine.Swipe(Aim(target, out _), float.Parse(w[2], CultureInfo.InvariantCulture));
 		} else if (w[0] == "type") {
 			UIInput input = Engine.Objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<UIInput>()).FirstOrDefault(i => i != null);
 			if (input == null) { output.WriteLine("no input field"); return; }
@@ -84,9 +84,10 @@ public class Play
 		} else {
 			GameObject target = Find(line);
 			if (target == null) return;
-			Vector3 at = Aim(target);
+			bool hit;
+			Vector3 at = Aim(target, out hit);
 			Action click;
-			if (B.Clicks.TryGetValue(target, out click) && Hits(at).Contains(target)) click();	// NGUI's own raycast
+			if (B.Clicks.TryGetValue(target, out click) && hit) click();	// NGUI's own raycast
 			Engine.Tap(at);
 		}
 		Run(Stretch);
@@ -99,12 +100,13 @@ public class Play
 		return go;
 	}
 
-	// the target's place on the screen; says what a tap there reaches instead, when it is not the target
-	Vector3 Aim(GameObject target)
+	// the target's place on the screen, and whether a tap there reaches it; says what it reaches instead
+	Vector3 Aim(GameObject target, out bool hit)
 	{
 		Vector3 at = Camera.main != null ? Camera.main.WorldToScreenPoint(target.transform.position) : target.transform.position;
 		GameObject[] hits = Hits(at);
-		if (!hits.Contains(target)) output.WriteLine("missed " + target.name + ": " + (hits.Length == 0 ? "nothing there" : "hit " + string.Join(", ", hits.Select(h => h.name))));
+		hit = hits.Contains(target);
+		if (!hit) output.WriteLine("missed " + target.name + ": " + (hits.Length == 0 ? "nothing there" : "hit " + string.Join(", ", hits.Select(h => h.name))));
 		return at;
 	}
 

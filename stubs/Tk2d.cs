@@ -1,4 +1,4 @@
-// Stand-in for 2D Toolkit (sprite plug-in, not shipped): sprite name, colour and animation clip state only.
+// Stand-in for 2D Toolkit (sprite plug-in, not shipped): sprite name and colour; an animation played is said.
 using StandIn;
 using UnityEngine;
 
@@ -12,7 +12,6 @@ public class tk2dBaseSprite : MonoBehaviour {
 public class tk2dSprite : tk2dBaseSprite { }
 
 public class tk2dSpriteAnimator : MonoBehaviour {
-	string clip;
-	public void Play(string name) { clip = name; Engine.Say("anim", gameObject.name + " " + name); }
-	public void Stop() { clip = null; }
+	public void Play(string name) => Engine.Say("anim", gameObject.name + " " + name);
+	public void Stop() { }
 }

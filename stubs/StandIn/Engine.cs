@@ -92,8 +92,7 @@ namespace StandIn {
 
 		// three frames of one touch: Began at this place, Moved and Ended dx to the right
 		public static void Swipe(Vector3 at, float dx) {
-			var moves = new[] { (TouchPhase.Began, 0f), (TouchPhase.Moved, dx), (TouchPhase.Ended, 0f) };
-			foreach (var (phase, delta) in moves) {
+			foreach (TouchPhase phase in new[] { TouchPhase.Began, TouchPhase.Moved, TouchPhase.Ended }) {
 				var touch = new Touch { phase = phase, position = new Vector2(phase == TouchPhase.Began ? at.x : at.x + dx, at.y) };
 				inputs.Enqueue(new InputFrame { mouse = touch.position, touches = new[] { touch } });
 			}

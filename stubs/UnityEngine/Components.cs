@@ -25,8 +25,7 @@ namespace UnityEngine {
 	}
 
 	public class Animation : Behaviour {
-		string clip;
-		public bool Play(string animation) { clip = animation; Engine.Say("anim", name + " " + animation); return true; }
+		public bool Play(string animation) { Engine.Say("anim", name + " " + animation); return true; }
 	}
 
 	public class AudioClip : Object { }
