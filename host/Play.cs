@@ -78,7 +78,7 @@ public class Play
 		} else if (w[0] == "type") {
 			UIInput input = Engine.Objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<UIInput>()).FirstOrDefault(i => i != null);
 			if (input == null) { output.WriteLine("no input field"); return; }
-			input.value = line.Substring(5);
+			input.value = line.Length > 5 ? line.Substring(5) : "";
 			Action submit;
 			if (B.Submits.TryGetValue(input, out submit)) submit();
 		} else {

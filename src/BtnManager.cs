@@ -472,7 +472,8 @@ public class BtnManager : Singleton<BtnManager> {
     void RegisterGimmicUp(string _name) {
         gimmicUpCount++;
       
-        if(gimmicUpCount >= 2){
+        if(gimmicUpCount >= 3){
+            gimmicUpCount = 3;
             return;
         }
         registerGimmicUpName[gimmicUpCount] = _name;

@@ -74,7 +74,7 @@ public static class MyEffect {
 		while(aTime < sec){
 			aTime += Time.deltaTime / 2f;
 			Color c = get();
-			set(new Color(c.r, c.g, c.b, up ? (aTime / sec) : (sec - aTime)));
+			set(new Color(c.r, c.g, c.b, up ? (aTime / sec) : (1 - aTime / sec)));
 			yield return 0;
 		}
 		if(cb != null) cb();

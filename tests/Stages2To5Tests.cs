@@ -46,6 +46,7 @@ public class Stages2To5Tests
 	public void Stage4BubblesShowTheColoursAndTheBoxOpens()
 	{
 		string o = Clear(4);
+		Assert.Contains("> BtnRight\nsound move_se\nshown InformationLight\nhidden InformationLight\n", o);	// the light flashes in room 5
 		Assert.Contains("shown PoolWater\n> BtnRight\nsound move_se\n> BgKitchinWater\n[takahiro] 輪っかに出来る物はなかったかな", o);
 		Assert.Contains("item used senzai", o);
 		Assert.Contains("hidden BubbleBlue\nhidden BubbleYellow\nhidden BubbleGreen\nhidden BubbleRed", o);
@@ -77,6 +78,17 @@ public class Stages2To5Tests
 		Assert.Contains("shown JointPicture photo_st5\n", o);
 		Assert.Contains("prefs ClearStage5=Clear", o);
 		Assert.DoesNotContain("loveItem4", o);
+	}
+
+	[Fact]
+	public void ClosingTheTopOfThreeCloseUpsShowsTheOneBelow()
+	{
+		string o = Game.Play("st2", "BtnRight\nGimmic_Tenkey\nGimmic_Tenkey\nGimmic_Tenkey\nBtnClose\nTenkeyBtn0");
+		Assert.Contains("> BtnClose\nsound item_off\n> TenkeyBtn0\nserver", o);
+		// one more than it remembers: the closes still lead back to the room
+		o = Game.Play("st2", "BtnRight\nGimmic_Tenkey\nGimmic_Tenkey\nGimmic_Tenkey\nGimmic_Tenkey\nBtnClose\nBtnClose\nBtnClose\nBtnLeft");
+		Assert.Contains("> BtnLeft\nsound move_se", o);
+		Assert.DoesNotContain("Exception", o);
 	}
 
 	[Fact]

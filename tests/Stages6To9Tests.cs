@@ -32,6 +32,17 @@ public class Stages6To9Tests
 		Assert.Contains("> swipe ToiletPaper 200\n> ToiletPaper\n> swipe ToiletPaper 50\n> swipe ToiletPaper -200\nsound item_on\nitem got memo_white", o);
 	}
 
+	// the running mixer stops with its sound when it is unplugged (leaving the door by BtnReturn) or its outlet switched off
+	[Fact]
+	public void MixerStopsWithItsSoundWhenUnpluggedOrSwitchedOff()
+	{
+		string mixing = "BtnRight\nGetMixer\nBtnClose2\nGetMilk\nBtnClose2\nUseItem0\nUseItem0\nUseItem1\nMixerTop\nBtnClose2\nUseItem0\nSetConecter\nElectOutletSwtch\nUseItem0\nMixerBottom\nBtnClose2\n";
+		string o = Game.Play("st6", mixing + "BtnLeft\nGoUpToLivingDoor\nBtnReturn\nBtnRight\nUseItem0\nMixerTop");
+		Assert.Contains("> BtnReturn\nsound move_se\nsound move_se\nsound stop mixer_se1\n", o);
+		Assert.DoesNotContain("今フタを開けるのは危ない", o);
+		Assert.Contains("> ElectOutletSwtch\nsound outlet_elec_se\nsound stop mixer_se1\n", Game.Play("st6", mixing + "ElectOutletSwtch"));
+	}
+
 	[Theory]
 	[InlineData(6, "> MixerBottom\n[takahiro] ミキサーだ コンセントに刺さっていないな\n> WordsClose", "> MixerBottom\n[takahiro] このまま回すのは危ないな")]
 	[InlineData(7, "> OutletNail0\n[takahiro] ドライバーがあれば回せそうだ\n> WordsClose", "> OutletNail3\nitem used driver")]

@@ -22,8 +22,10 @@ public class StartTests
 	{
 		string o = Game.Play("Title", "BtnStart\nOpTap\nOpTap\nOpTap\nOpTap");
 		Assert.Contains("scene Op", o);
+		Assert.Contains("label OpText: 目が覚めると、見知らぬ部屋にいた\nsound OpeningBgm\n> OpTap\nlabel OpText: ドアには鍵がかかっている\n", o);
 		Assert.Contains("label OpText: 聞き覚えのある声がした", o);
 		Assert.Contains("scene st1", o);
+		Assert.DoesNotContain("Exception", o);
 	}
 
 	[Fact]

@@ -37,13 +37,12 @@ static partial class SceneBuilders
 		op.uiDeffece = B.Tap2D("OpTap", null, false);
 		B.OnClick(op.uiDeffece, op.AdbanceOpeningText);
 		op.textData = new[] {
-			"",
 			"目が覚めると、見知らぬ部屋にいた",
 			"ドアには鍵がかかっている",
 			"窓の外は、見覚えのない景色だ",
 			"「たかひろくん、おはよう」",
 			"聞き覚えのある声がした･･･" };
-		op.opText.text = op.textData[1];
+		op.opText.text = op.textData[0];
 	}
 
 	static void Build_StageSelect()

@@ -9,6 +9,7 @@ static partial class SceneBuilders
 		GameManager_St6 gm = s.gameManager.AddComponent<GameManager_St6>();
 		gm.kaede = s.KaedeUp();
 		gm.doorShadow = new tk2dSprite[0];
+		B.Tap3D("GoUpToLivingDoor", s.bg[0]);	// the door seen close (room 1), left by BtnReturn
 
 		// kitchen: the mixer, the milk, the outlet
 		B.Tap3D("GetMixer", s.bg[2]);

@@ -140,6 +140,8 @@ class Stage
 		um.recollectionFrame.gameObject.SetActive(false);
 		um.recollectionText.gameObject.SetActive(false);
 		um.informationLight = B.Tk2d("InformationLight");
+		um.informationLight.color = new Color(1, 1, 1, 0);	// the hint light: out until it flashes
+		B.Watched.Add(um.informationLight);
 		B.Set(um, "inActivs", new GameObject[0]);
 		um.jointPicture = jointPicture;
 		um.clearBtns = new[] { overlay, clearBtn };

@@ -249,6 +249,8 @@ public class GameManager_St6 : MonoBehaviour
             mixerCode.renderer.enabled = false;
             isConect = false;
             StopMixing();
+            isOnMixer = false;
+            AudioController.Stop("mixer_se1");
         }
     }
 
@@ -268,6 +270,7 @@ public class GameManager_St6 : MonoBehaviour
             {
                 StopMixing();
                 isOnMixer = false;
+                AudioController.Stop("mixer_se1");
             }
         }
         else

@@ -53,7 +53,7 @@ public class Opening : MonoBehaviour {
 		
 		MyException.InVailCollider(uiDeffece);
         StartCoroutine(MyEffect.AlphaFade(opText, 1.0f, 0, delegate() {
-			this.opText.text = textData[this.tapCount];
+			this.opText.text = textData[this.tapCount - 1];
 		}));
 		yield return new WaitForSeconds(1.2f);
 		if(this.tapCount == 5) StartCoroutine("ShowBlood");

@@ -978,6 +978,7 @@ public class UIManager : Singleton<UIManager> {
 		form.AddField("point", PlayerPrefs.GetInt("MyScore"));
 		WWW www  				= 	new WWW(getMessageUrl, form);
 		yield return www;
+		if(!string.IsNullOrEmpty(www.error)) yield break;
 		string format 			=  	"https://twitter.com/intent/tweet?&text={0}";
 		string url 				=  	string.Format(format,WWW.EscapeURL(www.text));
 		Application.OpenURL(url);	
@@ -1046,7 +1047,7 @@ public class UIManager : Singleton<UIManager> {
 		while(aTime < sec)
 		{
 			aTime += Time.deltaTime / 2f;
-			sprite.color = new Color(sprite.color.r , sprite.color.g , sprite.color.b , ( sec - aTime ));
+			sprite.color = new Color(sprite.color.r , sprite.color.g , sprite.color.b , ( 1 - aTime / sec ));
 			yield return 0;
 		}
 		if(cb != null) cb();
@@ -1077,7 +1078,7 @@ public class UIManager : Singleton<UIManager> {
 		while(aTime < sec)
 		{
 			aTime += Time.deltaTime / 2f;
-			sprite.color = new Color(sprite.color.r , sprite.color.g , sprite.color.b , ( sec - aTime ));
+			sprite.color = new Color(sprite.color.r , sprite.color.g , sprite.color.b , ( 1 - aTime / sec ));
 			
 			yield return 0;
 		}
@@ -1098,7 +1099,7 @@ public class UIManager : Singleton<UIManager> {
 		while(aTime < sec)
 		{
 			aTime 			+= Time.deltaTime / 2f;						// = 等速度移動距離/T秒移動距離 
-			alphaNumber 	= sec - aTime + TargetAlpha / 255;				// 変数AlphaNumberは、残りの表示時間 + 0/255
+			alphaNumber 	= 1 - aTime / sec + TargetAlpha / 255;				// 変数AlphaNumberは、残りの表示割合 + 0/255
 			sprite.color 	= new Color(sprite.color.r, sprite.color.g, sprite.color.b , alphaNumber);
 			
 			yield return 0;
@@ -1111,7 +1112,7 @@ public class UIManager : Singleton<UIManager> {
 	{
 		float aTime 					= 0;									// 現在時間
 		float ConvertStartAlphaToTime				= StartAlpha / 255;						// StartアルファをT時間から算出して、最初に足す(AlphaNumberに)
-		float ConvertTargetAlphaToTime 				= (1 - TargetAlpha/345) * sec;			// 現在時間 + (1 - AlphaNumber/345)を行うことによって算出
+		float ConvertTargetAlphaToTime 				= (1 - TargetAlpha/255) * sec;			// 現在時間 + (1 - AlphaNumber/255)を行うことによって算出
 		
 		while(aTime + ConvertTargetAlphaToTime < sec)
 		{

@@ -163,6 +163,7 @@ public class Ending : MonoBehaviour {
         form.AddField("point", PlayerPrefs.GetInt("MyScore"));
         WWW www = new WWW(getMessageUrl, form);
         yield return www;
+        if(!string.IsNullOrEmpty(www.error)) yield break;
         string format = "https://twitter.com/intent/tweet?&text={0}";
         string url = string.Format(format, WWW.EscapeURL(www.text));
         Application.OpenURL(url);
@@ -205,7 +206,7 @@ public class Ending : MonoBehaviour {
             if(alpha == 255) {
                 sprite.color = new Color(sprite.color.r, sprite.color.g, sprite.color.b, (aTime / sec));
             } else {
-                sprite.color = new Color(sprite.color.r, sprite.color.g, sprite.color.b, sec - aTime);
+                sprite.color = new Color(sprite.color.r, sprite.color.g, sprite.color.b, 1 - aTime / sec);
             }
             yield return 0;
         }
@@ -217,7 +218,7 @@ public class Ending : MonoBehaviour {
         float aTime = 0f;
         while(aTime < sec) {
             aTime += Time.deltaTime / 2f;
-            sprite.color = new Color(sprite.color.r, sprite.color.g, sprite.color.b, sec - aTime);
+            sprite.color = new Color(sprite.color.r, sprite.color.g, sprite.color.b, 1 - aTime / sec);
             yield return 0;
         }
         if(cb != null) cb();

@@ -312,6 +312,7 @@ public class GameManager_St4 : MonoBehaviour {
 		}else if(_2Dhit.name == "BtnLeft" || _2Dhit.name == "BtnRight"){
 			BubbleEnableControler();
 			StartCoroutine("PoolWaterWithMoveRoom");
+			WhereToFlasn();
 		}else if(_2Dhit.name == "BtnRight" || _2Dhit.name == "BtnLeft"){
 			WhereToFlasn();
 		}
