@@ -6,7 +6,7 @@ using StandIn;
 using UnityEngine;
 using Xunit;
 
-// issue 7: the endings ED and AnotherEnd, sharing and the game's server, sound, the toolbars and the stage menu's extras
+// the endings ED and AnotherEnd, sharing and the game's server, sound, the toolbars and the stage menu's extras
 public class EndingsAndServicesTests
 {
 	[Fact]
@@ -24,7 +24,7 @@ public class EndingsAndServicesTests
 		Assert.Contains("hidden ReviewPopUp", report);
 	}
 
-	// issue 11: the Archive's home button and ED's buttons under "Btns"
+	// the Archive's home button and ED's buttons under "Btns"
 	[Fact]
 	public void ArchiveAndEndingLeadBackToTheTitle()
 	{

@@ -2,7 +2,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
-// issue 6: stage 10, its bad and true endings, and the Archive scene
+// stage 10, its bad and true endings, and the Archive scene
 public class Stage10Tests
 {
 	// love items of st1..st9 handed and every archive read

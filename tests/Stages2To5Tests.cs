@@ -1,6 +1,6 @@
 using Xunit;
 
-// issue 4: stages 2 to 5 played from start to clear, with their love items and archives
+// stages 2 to 5 played from start to clear, with their love items and archives
 public class Stages2To5Tests
 {
 	static string Clear(int stage, params string[] saved)

@@ -1,6 +1,6 @@
 using Xunit;
 
-// issue 5: stages 6 to 9 played from start to clear, the stage 9 swipe and a harmless slip in each
+// stages 6 to 9 played from start to clear, the stage 9 swipe and a harmless slip in each
 public class Stages6To9Tests
 {
 	[Theory]

@@ -1,6 +1,6 @@
 using Xunit;
 
-// issue 3: the title, the opening, stage select and stage 1
+// the title, the opening, stage select and stage 1
 public class StartTests
 {
 	[Fact]

@@ -1,6 +1,6 @@
 using Xunit;
 
-// issue 10: a tap reaches what Unity's raycast would reach at the tapped object's place, and nothing else
+// a tap reaches what Unity's raycast would reach at the tapped object's place, and nothing else
 public class TapTests
 {
 	[Fact]
