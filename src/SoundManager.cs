@@ -4,7 +4,7 @@ using UnityEngine;
  [System.Serializable]
 public class BGM{
     [SerializeField]private AudioClip clip = null;
-    [MyRange(0f,1f)]
+    [Range(0f,1f)]
     public float volume = 1f;
     public AudioClip Clip
     {
@@ -18,7 +18,7 @@ public class BGM{
 [System.Serializable]
 public class SE{
     [SerializeField] private AudioClip clip = null;
-    [MyRange(0f,1f)]
+    [Range(0f,1f)]
     public float volume = 1f;
     public AudioClip Clip
     {
