@@ -15,21 +15,21 @@ public class BannerAnchor : MonoBehaviour {
 		
 		Vector3 offset = Vector3.zero;
 		offset.y = icon_height + PlayerPrefs.GetInt("ToolPos", 0);
-		Vector3 screen = Vector3.zero;
+		Vector3 world = Vector3.zero;
 		if (1920 < Mathf.Max(Screen.width, Screen.height)) offset.y = 100;
 		if (point == Point.TopCenter) {
 			offset.y = Screen.height - offset.y;
-			screen = main_camera.ScreenToWorldPoint(offset);
+			world = main_camera.ScreenToWorldPoint(offset);
 		} else {
-			screen = main_camera.ScreenToWorldPoint(offset);
+			world = main_camera.ScreenToWorldPoint(offset);
 		}
 
 		Vector3 pos = transform.position;
 		if (type == Type.NGUI) {
-			Vector3 pos2 = main_camera.WorldToScreenPoint(screen);
+			Vector3 pos2 = main_camera.WorldToScreenPoint(world);
 			pos.y = ui_camera.ScreenToWorldPoint(pos2).y;
 		} else {
-			pos.y = screen.y;
+			pos.y = world.y;
 		}
 		transform.position = pos;
 	}

@@ -48,8 +48,8 @@ public class ToolBarManager : MonoBehaviour
         BottomToolbar.transform.position = new Vector3 (BottomToolbar.transform.position.x, ToolBarPos.y + PlayerPrefs.GetInt("ToolPos"), BottomToolbar.transform.position.z);
         if(WordsText != null)
         {
-            Camera cameraPos = GameObject.Find ( "tk2dCamera" ).camera;
-            Vector3 WordsTextPos = cameraPos.WorldToScreenPoint ( GameObject.Find ( "WordsCharaFrame" ).transform.position );
+            Camera camera2D = GameObject.Find ( "tk2dCamera" ).camera;
+            Vector3 WordsTextPos = camera2D.WorldToScreenPoint ( GameObject.Find ( "WordsCharaFrame" ).transform.position );
             WordsText.GetComponent<UIAnchor>().pixelOffset += Vector2.up*WordsTextPos.y;
         }
     }

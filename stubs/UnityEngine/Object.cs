@@ -142,20 +142,20 @@ namespace UnityEngine {
 
 	public class Transform : Component, IEnumerable {
 		readonly List<Transform> children = new List<Transform>();
-		Transform up;
+		Transform parentTransform;
 
 		public Vector3 localPosition { get; set; }
 		public Quaternion localRotation { get; set; } = Quaternion.identity;
 		// no rotation or scale: world = parent's world + local
 		public Vector3 position {
-			get => up == null ? localPosition : up.position + localPosition;
-			set => localPosition = up == null ? value : value - up.position;
+			get => parentTransform == null ? localPosition : parentTransform.position + localPosition;
+			set => localPosition = parentTransform == null ? value : value - parentTransform.position;
 		}
-		public Transform parent { get => up; set => SetParent(value); }
+		public Transform parent { get => parentTransform; set => SetParent(value); }
 		public void SetParent(Transform parent, bool worldPositionStays = true) {
 			Vector3 world = position;
-			up?.children.Remove(this);
-			up = parent;
+			parentTransform?.children.Remove(this);
+			parentTransform = parent;
 			parent?.children.Add(this);
 			if (worldPositionStays) position = world;
 		}

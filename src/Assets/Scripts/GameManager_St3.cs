@@ -33,7 +33,7 @@ public class GameManager_St3 : MonoBehaviour {
 	//================================================
 	bool isFlashed;
 	bool isGetPicture;
-	bool isGetStone;
+	bool isGetFlower;
 	int preRandomNo;
 	bool isSetRecollectionText;
 	bool clearFlag;
@@ -214,7 +214,7 @@ public class GameManager_St3 : MonoBehaviour {
 	//花ゲット
 	void GetFlower() {
 		btnManager.GimmicItemAction("Item_flower");
-		isGetStone = true;
+		isGetFlower = true;
 	}
 
 	//==================================================
@@ -229,7 +229,7 @@ public class GameManager_St3 : MonoBehaviour {
 			kaede.SetFace("smile_0");
 			ClearSerif();
 			_hit.collider.enabled = false;
-		}	else if(isGetStone && itemManager.UseItemCheck("Item_flower")) {
+		}	else if(isGetFlower && itemManager.UseItemCheck("Item_flower")) {
 			itemManager.UseItemViewDisable("Item_flower");
 			flagManager.SetLoveItemHandedFlag(2);
 			kaede.SetFace("smile_0");

@@ -126,7 +126,7 @@ public class GameManager_St4 : MonoBehaviour {
 		}else if(_hit.name == "BgWather"){
 			GetWasher(_hit);
 		}else if(_hit.name == "BgKitchinWater"){
-			SyncAction(_hit);
+			SinkAction(_hit);
 		}else if(_hit.name == "Item3"){
 			GetHanger();
 		}else if(_hit.name == "ItemHanger0"){
@@ -134,7 +134,7 @@ public class GameManager_St4 : MonoBehaviour {
 		}
 	}
 
-	private void SyncAction(Transform _hit){
+	private void SinkAction(Transform _hit){
 		print("moveCheck ===== " + 0);
 		if(isPool && !isUseWasher){
 			UseWasher();

@@ -941,11 +941,11 @@ public class UIManager : Singleton<UIManager> {
 			}
 		}
 	}
-	void HintView(bool IconView)
+	void HintView(bool show)
 	{
 		AudioController.Play("moveBtn");
 
-		if(IconView)
+		if(show)
 		{
 			AM.IconHide();
 			hintObj.SetVisibilityOn();

@@ -81,7 +81,7 @@ public class GameManager_St10 : MonoBehaviour
 	// 写真取得フラグ
 	private bool isGetPicture;
 	// 工具取得フラグ
-	private bool isGetBand;
+	private bool isGetCutter;
 	// 殺虫剤取得フラグ
 	private bool isGetSpray;
 	// 花の本開けたフラグ
@@ -583,7 +583,7 @@ public class GameManager_St10 : MonoBehaviour
 	/// </param>
 	void GetCutter(Transform _hit)
 	{
-		if (this.isGetBand) {
+		if (this.isGetCutter) {
 			return;
 		}
 		MyException.SetActive(_hit, false);
@@ -592,7 +592,7 @@ public class GameManager_St10 : MonoBehaviour
 		// ギミックを閉じる
 		btnManager.GimmicItemAction("chaincutter");
 		
-		this.isGetBand = true;
+		this.isGetCutter = true;
 	}
 	#endregion
 	#region 殺虫剤
@@ -843,15 +843,15 @@ public class GameManager_St10 : MonoBehaviour
 		
 		yield return new WaitForSeconds(0.3f);
 		
-		for (int length = 1; length < flashBacks.Length; length++) {
-			StartCoroutine(MyEffect.AlphaFade(flashBacks[length], 0.3f, 255.0f, null));
+		for (int i = 1; i < flashBacks.Length; i++) {
+			StartCoroutine(MyEffect.AlphaFade(flashBacks[i], 0.3f, 255.0f, null));
 			yield return new WaitForSeconds(0.1f);
 		}
 		
 		yield return new WaitForSeconds(0.8f);
 		
-		for (int length = 1; length < flashBacks.Length; length++) {
-			StartCoroutine(MyEffect.AlphaFade(flashBacks[length], 0.3f, 0.0f, null));
+		for (int i = 1; i < flashBacks.Length; i++) {
+			StartCoroutine(MyEffect.AlphaFade(flashBacks[i], 0.3f, 0.0f, null));
 			yield return new WaitForSeconds(0.1f);
 		}
 		
