@@ -259,7 +259,6 @@ public class GameManager_St1 : MonoBehaviour {
 
 	//タッチしたオブジェクトに応じた処理
 	public void TouchAction(Transform _hit){
-		string name = _hit.name;
 
 		if(_hit.name.Contains("Character_")){
 			SetCharactorsSerif(_hit);

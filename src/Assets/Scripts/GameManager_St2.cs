@@ -75,7 +75,7 @@ public class GameManager_St2 : MonoBehaviour {
 			print("Success Test ===== ");
 
 			//アプリ入力フォーム、使用不能に
-			uiManager.inputForm.collider2D.enabled = false;;
+			uiManager.inputForm.collider2D.enabled = false;
 			flagManager.SetArchiveReleasedFlag(0);
 			uiManager.ReleaseArchiveAction(0);
 		}
@@ -120,7 +120,6 @@ public class GameManager_St2 : MonoBehaviour {
 	//タッチ操作
 	//==================================================
 	public void TouchAction(Transform _hit) {
-		string hitName = _hit.name;
 
 		if(_hit.name.Contains("Character_")) {
 			SetCharactorsSerif(_hit);

@@ -119,7 +119,6 @@ public class GameManager_St3 : MonoBehaviour {
 	/// </summary>
 	/// <param name="_hit">Hit.</param>
 	public void TouchAction(Transform _hit) {
-		string hitName = _hit.name;
 
 		if(_hit.name.Contains("Character_")) {
 			SetCharactorsSerif(_hit);

@@ -132,7 +132,6 @@ public class GameManager_St6 : MonoBehaviour
 
     public void TouchAction(Transform _hit)
     {
-        string key = _hit.name;
 
         if (_hit.name.Contains("Character_"))
             SetCharactorsSerif(_hit);

@@ -120,7 +120,6 @@ public class GameManager_St8 : MonoBehaviour {
 	}
 
 	public void TouchAction(Transform _hit) {
-		string tagName = _hit.name;
 		if (_hit.name.Contains("Character_")) SetCharactorsSerif(_hit);
 		else if (_hit.name.Contains("ItemPicture8")) ItemPictureSerif();
 		else if (_hit.name == "ItemRing") RingSerif();

@@ -99,7 +99,6 @@ public class GameManager_St9 : MonoBehaviour {
 
 	
 	public void TouchAction(Transform _hit){
-		var hitObjectName = _hit.name;
 		if(_hit.name.Contains("Character_")) {
 			SetCharactorsSerif(_hit);
 		}else if(_hit.name.Contains("ItemPicture")){
@@ -175,14 +174,12 @@ public class GameManager_St9 : MonoBehaviour {
 		
 		//Rayを投射し、なんかのコライダにあたったかどうかを判定。
 		if (Physics.Raycast(ray , out ray_hit, Mathf.Infinity) == true) {
-			Transform _hit = ray_hit.transform;
-			ObjectNamePerInstruct(_hit);
+			ObjectNamePerInstruct(ray_hit.transform);
 		}
 	}
 	
 	private void ObjectNamePerInstruct(Transform _hit){
-		var hitObjectName = _hit.name;
-		if(hitObjectName == "ToiletPaper"){
+		if(_hit.name == "ToiletPaper"){
 			GetSwipeInformation();
 		}
 	}

@@ -140,8 +140,6 @@ public class UIManager : Singleton<UIManager> {
 			
 			AM = GameObject.Find("Ad").GetComponent<AdManager>();
 
-			int ClearStage = PlayerPrefs.GetInt("ClearStage", 0);
-			
 			GameObject[] StageBtn   = new GameObject[10];
 			GameObject[] StageCover = new GameObject[10];
 			tk2dSprite[] tk2dSpriteStageNo = new tk2dSprite[10];
@@ -1017,8 +1015,7 @@ public class UIManager : Singleton<UIManager> {
 		yield return new WaitForSeconds(0.3f);
 
 		PlayerPrefs.SetString("ReviewFin", "Fin");
-		string StorURL = PlayerPrefs.GetString("reviewurl");
-		Application.OpenURL(StorURL);
+		Application.OpenURL(PlayerPrefs.GetString("reviewurl"));
 	}
 	public void ReviewClose()
 	{

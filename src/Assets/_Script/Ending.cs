@@ -118,8 +118,7 @@ public class Ending : MonoBehaviour {
         AudioController.Play("btn");
         yield return new WaitForSeconds(0.1f);
         PlayerPrefs.SetString("ReviewFin", "Fin");
-        string StorURL = PlayerPrefs.GetString("reviewurl");
-        Application.OpenURL(StorURL);
+        Application.OpenURL(PlayerPrefs.GetString("reviewurl"));
         reviewPopUp.SetActive(false);
     }
 

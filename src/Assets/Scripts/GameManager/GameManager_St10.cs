@@ -241,7 +241,6 @@ public class GameManager_St10 : MonoBehaviour
 	/// </param>
 	public void TouchAction(Transform _hit) 
 	{
-		string hitName = _hit.name;
 		
 		if (_hit.name.Contains("Character_")) {
 			this.SetCharactorsSerif(_hit);
