@@ -109,19 +109,19 @@ public class Social : MonoBehaviour
     }
     void FaceBook()
     {
-        if(!string.IsNullOrEmpty(string.Empty))
-            Application.OpenURL(string.Empty);
+        if(!string.IsNullOrEmpty(URL.FaceBook))
+            Application.OpenURL(URL.FaceBook);
     }
     void SuccessFull(string download_text)
     {
         string url = string.Empty;
         if(type == SNSType.Twitter)
         {
-            url = string.Format("https://twitter.com/intent/tweet?&text={0}", WWW.EscapeURL(download_text));
+            url = string.Format(URL.Twitter, WWW.EscapeURL(download_text));
         }
         else if(type == SNSType.LINE)
         {
-            url = string.Format("http://line.me/R/msg/text/?{0}", WWW.EscapeURL(download_text));
+            url = string.Format(URL.LINE, WWW.EscapeURL(download_text));
         }
         Application.OpenURL(url);
     }
