@@ -56,10 +56,8 @@ namespace UnityEngine {
 
 	public sealed class SerializeField : Attribute { }
 	public abstract class PropertyAttribute : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)]
 	public sealed class RangeAttribute : PropertyAttribute {
-		public readonly float min, max;
-		public RangeAttribute(float min, float max) { this.min = min; this.max = max; }
+		public RangeAttribute(float min, float max) { }
 	}
 	public sealed class MultilineAttribute : PropertyAttribute {
 		public MultilineAttribute() { }
